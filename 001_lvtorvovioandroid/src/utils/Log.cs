@@ -1,0 +1,15 @@
+namespace lv.torvovio.android.utils
+{
+	/// <summary>
+	/// Sends shared-code log lines to the Android log at info level.
+	/// </summary>
+	public class Log : lv.torvovio.shared.ILog
+	{
+		public Log() { }
+
+		public void WriteLine(string tag, string message)
+		{
+			Android.Util.Log.Info(tag, message);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using SQLite;
+
+namespace lv.torvovio.shared {
+	/// <summary>
+	/// Supplied per platform through DependencyService.
+	/// </summary>
+	public interface ISQLite {
+		SQLiteConnection Connection { get;  }
+		void Delete ();
+	}
+}
