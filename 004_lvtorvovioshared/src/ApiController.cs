@@ -296,6 +296,31 @@ namespace lv.torvovio.shared
             }
         }
 
+        /// <summary>
+        /// Deletes a file of a folder on the server with the file's delete key.
+        /// </summary>
+        /// <returns>
+        /// A task whose result is true if the delete request was made, false if the delete key could not be had or the
+        /// request failed.
+        /// </returns>
+        public static async Task<bool> TryDeleteFileAsync(string PHPSESSID, string folderHash, string fileHash)
+        {
+            try
+            {
+                var deleteKey = await GetFileDeleteKey(folderHash, fileHash, PHPSESSID);
+                if (deleteKey == null)
+                {
+                    return false;
+                }
+                await WebServiceController.MakeGetRequestAsync(ApiUrls.DeleteFile(fileHash, deleteKey), PHPSESSID);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         private static Folder CreateFolderFromJsonString(string jsonstring, Folder parent)
         {
             var folderobj = JObject.Parse(jsonstring);

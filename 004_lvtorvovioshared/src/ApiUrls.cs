@@ -5,9 +5,9 @@ namespace lv.torvovio.shared
 {
 	public static class ApiUrls
 	{
-		private const string API_DOMAIN = "api.cloudshare.example";
+		private static string API_DOMAIN => Settings.Address("https://api.cloudshare.example");
 
-		private const string DOWNLOAD_DOMAIN = "cloudshare.example";
+		private static string DOWNLOAD_DOMAIN => Settings.Address("https://cloudshare.example");
 
 		private static string Q(string value)
 		{
@@ -16,22 +16,22 @@ namespace lv.torvovio.shared
 
 		public static string GetAvatar(string filename)
 		{
-			return $"https://{API_DOMAIN}/avatars/thumb.php?i={Q(filename)}";
+			return $"{API_DOMAIN}/avatars/thumb.php?i={Q(filename)}";
 		}
 
 		public static string GetBackground(string filename)
 		{
-			return $"https://{API_DOMAIN}/profile_background.php?i={Q(filename)}";
+			return $"{API_DOMAIN}/profile_background.php?i={Q(filename)}";
 		}
 
 		public static string GetItemList(string hash) 
 		{
-			return $"https://{API_DOMAIN}/api/get_file_list_for_upload.php?check_printing_order&include_folders=TRUE&hash={Q(hash)}";
+			return $"{API_DOMAIN}/api/get_file_list_for_upload.php?check_printing_order&include_folders=TRUE&hash={Q(hash)}";
 		}
 
 		public static string CreateFolder(string folderName, string parentHash, bool setPhotoFolder = false, string accessType = null)
 		{
-			var sb = new StringBuilder($"https://{API_DOMAIN}/api/get_upload_id.php?source=new_android&folder_name={Q(folderName)}&parent_hash={Q(parentHash)}");
+			var sb = new StringBuilder($"{API_DOMAIN}/api/get_upload_id.php?source=new_android&folder_name={Q(folderName)}&parent_hash={Q(parentHash)}");
 
 			if (setPhotoFolder)
 			{
@@ -48,7 +48,7 @@ namespace lv.torvovio.shared
 
 		public static string GoogleAuthenticate(string email, string token, string firstName, string lastName)
 		{
-			var sb = new StringBuilder("https://api.cloudshare.example/api/authenticate_user.php?google_email=" + Q(email) + "&google_token=" + Q(token));
+			var sb = new StringBuilder(Settings.Address("https://api.cloudshare.example") + "/api/authenticate_user.php?google_email=" + Q(email) + "&google_token=" + Q(token));
 			if (firstName != string.Empty)
 			{
 				sb.Append("&first_name=" + Q(firstName));
@@ -65,22 +65,22 @@ namespace lv.torvovio.shared
 		{
 			var name = email.Split(new[] { '@' }, 2)[0];
 
-			return $"https://{API_DOMAIN}/api/register.php?user={Q(name)}&pass={Q(password)}&email={Q(email)}&source=new_android&lang=en";
+			return $"{API_DOMAIN}/api/register.php?user={Q(name)}&pass={Q(password)}&email={Q(email)}&source=new_android&lang=en";
 		}
 
 		public static string Authenticate(string username, string password)
 		{
-			return $"https://{API_DOMAIN}/api/authenticate_user.php?source=new_android&user={Q(username)}&pass={Q(password)}";
+			return $"{API_DOMAIN}/api/authenticate_user.php?source=new_android&user={Q(username)}&pass={Q(password)}";
 		}
 
 		public static string Authenticate()
 		{
-			return $"https://{API_DOMAIN}/api/authenticate_user.php?source=new_android";
+			return $"{API_DOMAIN}/api/authenticate_user.php?source=new_android";
 		}
 
 		public static string ResetPassword(string email, string lang = null)
 		{
-			var sb = new StringBuilder($"https://{API_DOMAIN}/api/forgot_password.php?email={Q(email)}");
+			var sb = new StringBuilder($"{API_DOMAIN}/api/forgot_password.php?email={Q(email)}");
 			
 			if (lang != null)
 			{
@@ -92,62 +92,62 @@ namespace lv.torvovio.shared
 
 		public static string UploadFile(string hash, string addKey)
 		{
-			return $"https://cloudshare.example/save_file.php?get_file_hash&up_id={Q(hash)}&key={Q(addKey)}";
+			return $"{Settings.Address("https://cloudshare.example")}/save_file.php?get_file_hash&up_id={Q(hash)}&key={Q(addKey)}";
 		}
 
 		public static string ModifyFile(string hash, string addKey)
 		{
-			return $"https://dev4.cloudshare.example/save_file.php?get_file_hash&do=update&up_id={Q(hash)}&key={Q(addKey)}";
+			return $"{Settings.Address("https://dev4.cloudshare.example")}/save_file.php?get_file_hash&do=update&up_id={Q(hash)}&key={Q(addKey)}";
 		}
 
 		public static string DownloadFile(string hash)
 		{
-			return $"https://{DOWNLOAD_DOMAIN}/down.php?i={Q(hash)}";
+			return $"{DOWNLOAD_DOMAIN}/down.php?i={Q(hash)}";
 		}
 
 		public static string BigThumbnail(string imgHash)
 		{
-			return $"https://{API_DOMAIN}/thumb_show.php?i={Q(imgHash)}";
+			return $"{API_DOMAIN}/thumb_show.php?i={Q(imgHash)}";
 		}
 
 		public static string DeleteFolder(string hash, string deleteKey)
 		{
-			return $"https://{API_DOMAIN}/list.php?i={Q(hash)}&k={Q(deleteKey)}&t=ok";
+			return $"{API_DOMAIN}/list.php?i={Q(hash)}&k={Q(deleteKey)}&t=ok";
 		}
 
 		public static string DeleteFile(string hash, string deleteKey)
 		{
-			return $"https://{API_DOMAIN}/api/delete_file.php?hash={Q(hash)}&del_key={Q(deleteKey)}";
+			return $"{API_DOMAIN}/api/delete_file.php?hash={Q(hash)}&del_key={Q(deleteKey)}";
 		}
 
 		public static string GetUploadKeys(string hash)
 		{
-			return $"https://{API_DOMAIN}/api/get_upload_keys.php?source=new_android&hash={Q(hash)}";
+			return $"{API_DOMAIN}/api/get_upload_keys.php?source=new_android&hash={Q(hash)}";
 		}
 
 		public static string GetFileKeys(string folderHash, string fileHash)
 		{
-			return $"https://{API_DOMAIN}/api/get_file_keys.php?source=new_android&upload_hash={Q(folderHash)}&file_hash={Q(fileHash)}";
+			return $"{API_DOMAIN}/api/get_file_keys.php?source=new_android&upload_hash={Q(folderHash)}&file_hash={Q(fileHash)}";
 		}
 
 		public static string GetStorageData()
 		{
-			return $"https://{API_DOMAIN}/api/get_storage_data.php";
+			return $"{API_DOMAIN}/api/get_storage_data.php";
 		}
 
 		public static string SaveGcmToken()
 		{
-			return $"https://{API_DOMAIN}/api/save_notification_token.php";
+			return $"{API_DOMAIN}/api/save_notification_token.php";
 		}
 
 		public static string RenameFolder(string hash)
 		{
-			return $"https://{API_DOMAIN}/api/change_upload.php?Hash={Q(hash)}";
+			return $"{API_DOMAIN}/api/change_upload.php?Hash={Q(hash)}";
 		}
 
 		public static string RenameFile(string folderHash, string fileHash)
 		{
-			return $"https://{API_DOMAIN}/api/change_file.php?folder_hash={Q(folderHash)}&file_hash={Q(fileHash)}";
+			return $"{API_DOMAIN}/api/change_file.php?folder_hash={Q(folderHash)}&file_hash={Q(fileHash)}";
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace lv.torvovio.shared
 
                 if (PHPSESSID != null)
                 {
-                    cookies.Add(new Uri("https://api.fileshare.example"), new Cookie("PHPSESSID", PHPSESSID));
+                    cookies.Add(new Uri(url), new Cookie("PHPSESSID", PHPSESSID));
                 }
 
                 var formUrlEncodedContent = new FormUrlEncodedContent(values);

@@ -43,7 +43,7 @@ namespace lv.torvovio.shared.DB {
 		}
 
 		public IEnumerable<T> Items<T>(Expression<Func<T, bool>> predicate) where T: IDatabaseObject, new() {
-			return conn.Table<T>().Select(i => i).Where(predicate).ToList();
+			return conn.Table<T>().Where(predicate).ToList();
 		}
 
 
