@@ -23,10 +23,10 @@ using Android.Gms.Analytics;
 using Java.IO;
 
 using lv.torvovio.shared;
-using lv.torvovio.shared.requests;
 using lv.torvovio.android.tracking;
 using System.Net;
 using System.ComponentModel;
+using Fragment = Android.Support.V4.App.Fragment;
 
 namespace lv.torvovio.android
 {

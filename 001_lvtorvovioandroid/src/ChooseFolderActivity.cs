@@ -22,7 +22,7 @@ namespace lv.torvovio.android
 	/// OnCreate instead.
 	/// </summary>
 	[Activity(WindowSoftInputMode = SoftInput.AdjustPan)]
-	public class ChooseFolderActivity : AppCompatActivity, View.IOnTouchListener
+	public class ChooseFolderActivity : AppCompatActivity, View.IOnTouchListener, ICoordLayoutActivity
 	{
 		public const string IntentActonActivityResult = "lv.torvovio.intent.ACTIVITY_RESULT";
 		/// <summary>
@@ -50,6 +50,11 @@ namespace lv.torvovio.android
 
 		// Broadcast won't work without key provided
 		private string preferenceKey;
+
+		public Android.Support.Design.Widget.CoordinatorLayout CoordinatorLayout
+		{
+			get { return FindViewById<Android.Support.Design.Widget.CoordinatorLayout>(Resource.Id.choose_folder_coordinator); }
+		}
 
 		public ChooseFolderActivity()
 		{

@@ -273,9 +273,9 @@ namespace lv.torvovio.android
 
                     // LastModified is in milliseconds since 1970-01-01; for example, 86400000
                     // gives 1970-01-02 00:00:00 before ToUniversalTime. The result must equal the
-                    // stored LastModifiedTime exactly, or the file is sent for modification.
+                    // stored LastSyncTime exactly, or the file is sent for modification.
                     var lastmod = new DateTime(1970, 1, 1, 0, 0, 0).AddMilliseconds(localFile.LastModified()).ToUniversalTime();
-                    if (lastmod != syncedFile.LastModifiedTime)
+                    if (lastmod != syncedFile.LastSyncTime)
                     {
                         await Modify(syncedFile.Path, folder.FolderHash);
                     }
@@ -307,6 +307,8 @@ namespace lv.torvovio.android
         /// </summary>
         private async Task ManualSync(bool showToasts)
         {
+            PrefHelper.LastSyncTime = DateTime.UtcNow;
+
             // Toasts must be shown on the main thread, so they are posted to the application's
             // synchronization context.
             if (showToasts)
@@ -348,7 +350,7 @@ namespace lv.torvovio.android
             }
             else
             {
-                var f = await ApiController.TryCreateFolderAsync(file.Name, PrefHelper.PHPSessionId, folderHash);
+                var f = await ApiController.TryCreateFolderAsync(file.Name, PrefHelper.PHPSessionId, folderHash, 3);
                 if (f == null)
                 {
                     Android.App.Application.SynchronizationContext.Post(_ =>
@@ -408,8 +410,8 @@ namespace lv.torvovio.android
             if (file == null) return;
             if (!CanUploadNow) return;
             var fileRes = await UploadHelper.ModifyFile(Android.Net.Uri.Parse(file.Path), file.FileHash, file.FolderHash);
-            // The sync time is stamped only when the upload status is InProgress.
-            if (fileRes == UploadHelper.UploadStatus.InProgress)
+            // The sync time is stamped only when the upload status is Ok.
+            if (fileRes == UploadHelper.UploadStatus.Ok)
             {
                 file.LastSyncTime = DateTime.UtcNow;
                 using (var conn = new DatabaseConnection())

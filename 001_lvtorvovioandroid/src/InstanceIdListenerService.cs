@@ -4,6 +4,7 @@ using Android.Gms.Gcm.Iid;
 
 namespace lv.torvovio.android
 {
+    [Service(Exported = false), IntentFilter(new[] { "com.google.android.gms.iid.InstanceID" })]
     public class InstanceIdListenerService : InstanceIDListenerService
     {
         public InstanceIdListenerService () { }

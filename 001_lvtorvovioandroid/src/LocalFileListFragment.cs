@@ -8,7 +8,6 @@ using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
 using Java.IO;
-using lv.torvovio.android.Helpers;
 using lv.torvovio.android.tracking;
 using Android.OS;
 using lv.torvovio.shared;

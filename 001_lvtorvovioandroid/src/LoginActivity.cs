@@ -112,10 +112,10 @@ namespace lv.torvovio.android
 					string dialogTitle;
 					string dialogMessage;
 
-					if (result == AuthController.PasswordResetResult.Success) {
+					if (result == AuthController.PasswordResetResult.Ok) {
 						dialogTitle = Resources.GetString (Resource.String.password_check_email_title);
 						dialogMessage = $"{Resources.GetString (Resource.String.password_check_email_message)} {editText.Text}";
-					} else if (result == AuthController.PasswordResetResult.ApiError) {
+					} else if (result == AuthController.PasswordResetResult.Error) {
 						AuthHelper.DisplayLoginError (this, Resource.String.login_error);
 						return;
 					} else {

@@ -11,6 +11,7 @@ using lv.torvovio.android.tracking;
 
 namespace lv.torvovio.android
 {
+    [Service(Exported = false), IntentFilter(new[] { "com.google.android.c2dm.intent.RECEIVE" })]
     public class MyGcmListenerService : GcmListenerService
     {
         const string TAG = "MyGcmListenerService";

@@ -21,6 +21,7 @@ namespace lv.torvovio.android
 	using lv.torvovio.shared.models;
 	using lv.torvovio.android.tracking;
 	using Java.IO;
+	using File = Java.IO.File;
     using Android.Content.PM;
     using Android.Support.V4.App;
 

@@ -12,6 +12,7 @@ using lv.torvovio.shared;
 using lv.torvovio.shared.DB;
 using lv.torvovio.shared.models;
 using static lv.torvovio.android.tracking.EventCategory;
+using PopupMenu = Android.Widget.PopupMenu;
 
 namespace lv.torvovio.android
 {

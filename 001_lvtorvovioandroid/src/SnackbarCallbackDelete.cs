@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Android.Support.Design.Widget;
 using Java.IO;
 using lv.torvovio.shared;
+using File = Java.IO.File;
 
 namespace lv.torvovio.android
 {

@@ -526,7 +526,7 @@ namespace lv.torvovio.android
 
             try
             {
-                bytes = await wc.DownloadDataTaskAsync(new Uri("http://thumbs.example/thumb.php?i=" + hash));
+                bytes = await wc.DownloadDataTaskAsync(new Uri(lv.torvovio.shared.Settings.Address("http://thumbs.example") + "/thumb.php?i=" + hash));
             }
             catch (Exception ex)
             {

@@ -87,6 +87,7 @@ namespace lv.torvovio.android
         {
             base.OnCreate();
 
+            notifManager = NotificationManager.FromContext(this);
             PrepareNotification();
             uploadQueue = new UploadQueue();
             failedUploads = new UploadQueue();

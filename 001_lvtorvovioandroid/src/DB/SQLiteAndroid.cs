@@ -4,6 +4,8 @@ using SQLite;
 using Environment = System.Environment;
 using lv.torvovio.shared;
 
+[assembly: Xamarin.Forms.Dependency(typeof(lv.torvovio.android.DB.SQLiteAndroid))]
+
 namespace lv.torvovio.android.DB
 {
 	public class SQLiteAndroid : ISQLite

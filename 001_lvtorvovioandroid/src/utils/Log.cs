@@ -1,3 +1,5 @@
+[assembly: Xamarin.Forms.Dependency(typeof(lv.torvovio.android.utils.Log))]
+
 namespace lv.torvovio.android.utils
 {
 	/// <summary>

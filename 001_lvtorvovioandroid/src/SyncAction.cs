@@ -1,0 +1,11 @@
+namespace lv.torvovio.android
+{
+	public enum SyncAction
+	{
+		None,
+		Create,
+		Delete,
+		Modify,
+		DeleteSelf
+	}
+}
