@@ -301,9 +301,9 @@ namespace lv.torvovio.android
                 bottomSheet.Show();
             };
 
-			bottomSheet.FindViewById<LinearLayout>(Resource.Id.bs_photo).SetOnClickListener(bottomSheetOnClickListener);
-			bottomSheet.FindViewById<LinearLayout>(Resource.Id.bs_uploadFile).SetOnClickListener(bottomSheetOnClickListener);
-			bottomSheet.FindViewById<LinearLayout>(Resource.Id.bs_createFolder).SetOnClickListener(bottomSheetOnClickListener);
+			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetTakePhoto).SetOnClickListener(bottomSheetOnClickListener);
+			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFile).SetOnClickListener(bottomSheetOnClickListener);
+			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFolder).SetOnClickListener(bottomSheetOnClickListener);
 
 			UploadService.UploadStarted += (object sender, EventArgs e) => { SetCurrentUploadIconVisibility(ShowAsAction.Always); };
 			UploadService.UploadEnded += (object sender, EventArgs e) => {SetCurrentUploadIconVisibility(ShowAsAction.Never); };
