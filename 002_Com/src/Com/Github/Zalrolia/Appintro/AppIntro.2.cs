@@ -359,12 +359,40 @@ namespace Com.Github.Zalrolia.Appintro {
 
 		static IntPtr id_ctor_Landroid_content_Context_Landroid_util_AttributeSet_;
 		static IntPtr id_setOnNextPageRequestedListener_Lcom_github_zalrolia_appintro_AppIntroViewPager_OnNextPageRequestedListener_;
+		[Register ("setOnNextPageRequestedListener", "(Lcom/github/zalrolia/appintro/AppIntroViewPager$OnNextPageRequestedListener;)V", "")]
+		public void SetOnNextPageRequestedListener (global::Com.Github.Zalrolia.Appintro.AppIntroViewPager.IOnNextPageRequestedListener p0)
+		{
+			if (id_setOnNextPageRequestedListener_Lcom_github_zalrolia_appintro_AppIntroViewPager_OnNextPageRequestedListener_ == IntPtr.Zero)
+				id_setOnNextPageRequestedListener_Lcom_github_zalrolia_appintro_AppIntroViewPager_OnNextPageRequestedListener_ = JNIEnv.GetMethodID (class_ref, "setOnNextPageRequestedListener", "(Lcom/github/zalrolia/appintro/AppIntroViewPager$OnNextPageRequestedListener;)V");
+			JNIEnv.CallVoidMethod (Handle, id_setOnNextPageRequestedListener_Lcom_github_zalrolia_appintro_AppIntroViewPager_OnNextPageRequestedListener_, new JValue (p0));
+		}
+
 		static IntPtr id_setScrollDurationFactor_D;
 		/// <summary>
 		/// Weak reference so the pager does not keep the implementor alive from the managed side;
 		/// the event helpers recreate it when it has been collected.
 		/// </summary>
 		WeakReference weak_implementor_SetOnNextPageRequestedListener;
+	}
+
+	[Register ("com/github/zalrolia/appintro/IndicatorController", "", "Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker")]
+	public partial interface IIndicatorController : IJavaObject {
+
+		[Register ("initialize", "(I)V", "GetInitialize_IHandler:Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker, AppIntro")]
+		void Initialize (int p0);
+
+		[Register ("newInstance", "(Landroid/content/Context;)Landroid/view/View;", "GetNewInstance_Landroid_content_Context_Handler:Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker, AppIntro")]
+		global::Android.Views.View NewInstance (global::Android.Content.Context p0);
+
+		[Register ("selectPosition", "(I)V", "GetSelectPosition_IHandler:Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker, AppIntro")]
+		void SelectPosition (int p0);
+
+		[Register ("setSelectedIndicatorColor", "(I)V", "GetSetSelectedIndicatorColor_IHandler:Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker, AppIntro")]
+		void SetSelectedIndicatorColor (int p0);
+
+		[Register ("setUnselectedIndicatorColor", "(I)V", "GetSetUnselectedIndicatorColor_IHandler:Com.Github.Zalrolia.Appintro.IIndicatorControllerInvoker, AppIntro")]
+		void SetUnselectedIndicatorColor (int p0);
+
 	}
 
 	[global::Android.Runtime.Register ("com/github/zalrolia/appintro/IndicatorController", DoNotGenerateAcw=true)]
@@ -436,6 +464,12 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		IntPtr id_initialize_I;
+		public void Initialize (int p0)
+		{
+			if (id_initialize_I == IntPtr.Zero)
+				id_initialize_I = JNIEnv.GetMethodID (class_ref, "initialize", "(I)V");
+			JNIEnv.CallVoidMethod (Handle, id_initialize_I, new JValue (p0));
+		}
 		static Delegate cb_newInstance_Landroid_content_Context_;
 		static Delegate GetNewInstance_Landroid_content_Context_Handler ()
 		{
@@ -459,6 +493,12 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		IntPtr id_newInstance_Landroid_content_Context_;
+		public global::Android.Views.View NewInstance (global::Android.Content.Context p0)
+		{
+			if (id_newInstance_Landroid_content_Context_ == IntPtr.Zero)
+				id_newInstance_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "newInstance", "(Landroid/content/Context;)Landroid/view/View;");
+			return global::Java.Lang.Object.GetObject<global::Android.Views.View> (JNIEnv.CallObjectMethod (Handle, id_newInstance_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+		}
 		static Delegate cb_selectPosition_I;
 		static Delegate GetSelectPosition_IHandler ()
 		{
@@ -474,6 +514,12 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		IntPtr id_selectPosition_I;
+		public void SelectPosition (int p0)
+		{
+			if (id_selectPosition_I == IntPtr.Zero)
+				id_selectPosition_I = JNIEnv.GetMethodID (class_ref, "selectPosition", "(I)V");
+			JNIEnv.CallVoidMethod (Handle, id_selectPosition_I, new JValue (p0));
+		}
 		static Delegate cb_setSelectedIndicatorColor_I;
 		static Delegate GetSetSelectedIndicatorColor_IHandler ()
 		{
@@ -489,6 +535,12 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		IntPtr id_setSelectedIndicatorColor_I;
+		public void SetSelectedIndicatorColor (int p0)
+		{
+			if (id_setSelectedIndicatorColor_I == IntPtr.Zero)
+				id_setSelectedIndicatorColor_I = JNIEnv.GetMethodID (class_ref, "setSelectedIndicatorColor", "(I)V");
+			JNIEnv.CallVoidMethod (Handle, id_setSelectedIndicatorColor_I, new JValue (p0));
+		}
 		static Delegate cb_setUnselectedIndicatorColor_I;
 		static Delegate GetSetUnselectedIndicatorColor_IHandler ()
 		{
@@ -504,6 +556,12 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		IntPtr id_setUnselectedIndicatorColor_I;
+		public void SetUnselectedIndicatorColor (int p0)
+		{
+			if (id_setUnselectedIndicatorColor_I == IntPtr.Zero)
+				id_setUnselectedIndicatorColor_I = JNIEnv.GetMethodID (class_ref, "setUnselectedIndicatorColor", "(I)V");
+			JNIEnv.CallVoidMethod (Handle, id_setUnselectedIndicatorColor_I, new JValue (p0));
+		}
 	}
 
 }

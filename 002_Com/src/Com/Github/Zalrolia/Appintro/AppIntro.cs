@@ -330,6 +330,164 @@ namespace Com.Github.Zalrolia.Appintro {
 
 		static IntPtr id_showDoneButton_Z;
 
+		[Register ("setBarColor", "(I)V", "GetSetBarColor_IHandler")]
+		public virtual void SetBarColor (int p0)
+		{
+			if (id_setBarColor_I == IntPtr.Zero)
+				id_setBarColor_I = JNIEnv.GetMethodID (class_ref, "setBarColor", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setBarColor_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBarColor", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setColorDoneText", "(I)V", "GetSetColorDoneText_IHandler")]
+		public virtual void SetColorDoneText (int p0)
+		{
+			if (id_setColorDoneText_I == IntPtr.Zero)
+				id_setColorDoneText_I = JNIEnv.GetMethodID (class_ref, "setColorDoneText", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setColorDoneText_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setColorDoneText", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setColorSkipButton", "(I)V", "GetSetColorSkipButton_IHandler")]
+		public virtual void SetColorSkipButton (int p0)
+		{
+			if (id_setColorSkipButton_I == IntPtr.Zero)
+				id_setColorSkipButton_I = JNIEnv.GetMethodID (class_ref, "setColorSkipButton", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setColorSkipButton_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setColorSkipButton", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setDoneText", "(Ljava/lang/CharSequence;)V", "GetSetDoneText_Ljava_lang_CharSequence_Handler")]
+		public virtual void SetDoneText (global::Java.Lang.ICharSequence p0)
+		{
+			if (id_setDoneText_Ljava_lang_CharSequence_ == IntPtr.Zero)
+				id_setDoneText_Ljava_lang_CharSequence_ = JNIEnv.GetMethodID (class_ref, "setDoneText", "(Ljava/lang/CharSequence;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setDoneText_Ljava_lang_CharSequence_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDoneText", "(Ljava/lang/CharSequence;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setDoneTextTypeface", "(Ljava/lang/String;)V", "GetSetDoneTextTypeface_Ljava_lang_String_Handler")]
+		public virtual void SetDoneTextTypeface (string p0)
+		{
+			if (id_setDoneTextTypeface_Ljava_lang_String_ == IntPtr.Zero)
+				id_setDoneTextTypeface_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setDoneTextTypeface", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setDoneTextTypeface_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDoneTextTypeface", "(Ljava/lang/String;)V"), new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[Register ("setImageNextButton", "(Landroid/graphics/drawable/Drawable;)V", "GetSetImageNextButton_Landroid_graphics_drawable_Drawable_Handler")]
+		public virtual void SetImageNextButton (global::Android.Graphics.Drawables.Drawable p0)
+		{
+			if (id_setImageNextButton_Landroid_graphics_drawable_Drawable_ == IntPtr.Zero)
+				id_setImageNextButton_Landroid_graphics_drawable_Drawable_ = JNIEnv.GetMethodID (class_ref, "setImageNextButton", "(Landroid/graphics/drawable/Drawable;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setImageNextButton_Landroid_graphics_drawable_Drawable_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setImageNextButton", "(Landroid/graphics/drawable/Drawable;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setNextArrowColor", "(I)V", "GetSetNextArrowColor_IHandler")]
+		public virtual void SetNextArrowColor (int p0)
+		{
+			if (id_setNextArrowColor_I == IntPtr.Zero)
+				id_setNextArrowColor_I = JNIEnv.GetMethodID (class_ref, "setNextArrowColor", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setNextArrowColor_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNextArrowColor", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setSeparatorColor", "(I)V", "GetSetSeparatorColor_IHandler")]
+		public virtual void SetSeparatorColor (int p0)
+		{
+			if (id_setSeparatorColor_I == IntPtr.Zero)
+				id_setSeparatorColor_I = JNIEnv.GetMethodID (class_ref, "setSeparatorColor", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setSeparatorColor_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSeparatorColor", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setSkipText", "(Ljava/lang/CharSequence;)V", "GetSetSkipText_Ljava_lang_CharSequence_Handler")]
+		public virtual void SetSkipText (global::Java.Lang.ICharSequence p0)
+		{
+			if (id_setSkipText_Ljava_lang_CharSequence_ == IntPtr.Zero)
+				id_setSkipText_Ljava_lang_CharSequence_ = JNIEnv.GetMethodID (class_ref, "setSkipText", "(Ljava/lang/CharSequence;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setSkipText_Ljava_lang_CharSequence_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSkipText", "(Ljava/lang/CharSequence;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setSkipTextTypeface", "(Ljava/lang/String;)V", "GetSetSkipTextTypeface_Ljava_lang_String_Handler")]
+		public virtual void SetSkipTextTypeface (string p0)
+		{
+			if (id_setSkipTextTypeface_Ljava_lang_String_ == IntPtr.Zero)
+				id_setSkipTextTypeface_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setSkipTextTypeface", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setSkipTextTypeface_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSkipTextTypeface", "(Ljava/lang/String;)V"), new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[Register ("showDoneButton", "(Z)V", "GetShowDoneButton_ZHandler")]
+		public virtual void ShowDoneButton (bool p0)
+		{
+			if (id_showDoneButton_Z == IntPtr.Zero)
+				id_showDoneButton_Z = JNIEnv.GetMethodID (class_ref, "showDoneButton", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_showDoneButton_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "showDoneButton", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
 	}
 
 	/// <summary>

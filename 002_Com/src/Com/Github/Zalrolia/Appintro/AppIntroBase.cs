@@ -544,6 +544,18 @@ namespace Com.Github.Zalrolia.Appintro
 				} finally {
 				}
 			}
+			[Register ("setBackButtonVisibilityWithDone", "(Z)V", "GetSetBackButtonVisibilityWithDone_ZHandler")]
+			set {
+				if (id_setBackButtonVisibilityWithDone_Z == IntPtr.Zero)
+					id_setBackButtonVisibilityWithDone_Z = JNIEnv.GetMethodID (class_ref, "setBackButtonVisibilityWithDone", "(Z)V");
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setBackButtonVisibilityWithDone_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBackButtonVisibilityWithDone", "(Z)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 		private static Delegate cb_isSkipButtonEnabled;
 		static IntPtr id_isSkipButtonEnabled;
@@ -657,6 +669,18 @@ namespace Com.Github.Zalrolia.Appintro
 				} finally {
 				}
 			}
+			[Register ("setProgressButtonEnabled", "(Z)V", "GetSetProgressButtonEnabled_ZHandler")]
+			set {
+				if (id_setProgressButtonEnabled_Z == IntPtr.Zero)
+					id_setProgressButtonEnabled_Z = JNIEnv.GetMethodID (class_ref, "setProgressButtonEnabled", "(Z)V");
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setProgressButtonEnabled_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setProgressButtonEnabled", "(Z)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 		private static Delegate cb_getSlides;
 
@@ -749,6 +773,18 @@ namespace Com.Github.Zalrolia.Appintro
 						return JNIEnv.CallBooleanMethod  (Handle, id_getWizardMode);
 					else
 						return JNIEnv.CallNonvirtualBooleanMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getWizardMode", "()Z"));
+				} finally {
+				}
+			}
+			[Register ("setWizardMode", "(Z)V", "GetSetWizardMode_ZHandler")]
+			set {
+				if (id_setWizardMode_Z == IntPtr.Zero)
+					id_setWizardMode_Z = JNIEnv.GetMethodID (class_ref, "setWizardMode", "(Z)V");
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setWizardMode_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWizardMode", "(Z)V"), new JValue (value));
 				} finally {
 				}
 			}
@@ -1554,5 +1590,362 @@ namespace Com.Github.Zalrolia.Appintro
 			global::Com.Github.Zalrolia.Appintro.AppIntroBase __this = global::Java.Lang.Object.GetObject<global::Com.Github.Zalrolia.Appintro.AppIntroBase> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ShowStatusBar (p0);
 		}
+		[Register ("addSlide", "(Landroid/support/v4/app/Fragment;)V", "GetAddSlide_Landroid_support_v4_app_Fragment_Handler")]
+		public virtual void AddSlide (global::Android.Support.V4.App.Fragment p0)
+		{
+			if (id_addSlide_Landroid_support_v4_app_Fragment_ == IntPtr.Zero)
+				id_addSlide_Landroid_support_v4_app_Fragment_ = JNIEnv.GetMethodID (class_ref, "addSlide", "(Landroid/support/v4/app/Fragment;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_addSlide_Landroid_support_v4_app_Fragment_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "addSlide", "(Landroid/support/v4/app/Fragment;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("askForPermissions", "([Ljava/lang/String;I)V", "GetAskForPermissions_arrayLjava_lang_String_IHandler")]
+		public virtual void AskForPermissions (string[] p0, int p1)
+		{
+			if (id_askForPermissions_arrayLjava_lang_String_I == IntPtr.Zero)
+				id_askForPermissions_arrayLjava_lang_String_I = JNIEnv.GetMethodID (class_ref, "askForPermissions", "([Ljava/lang/String;I)V");
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_askForPermissions_arrayLjava_lang_String_I, new JValue (native_p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "askForPermissions", "([Ljava/lang/String;I)V"), new JValue (native_p0), new JValue (p1));
+			} finally {
+				if (p0 != null) {
+					JNIEnv.CopyArray (native_p0, p0);
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
+		}
+
+		[Register ("init", "(Landroid/os/Bundle;)V", "GetInit_Landroid_os_Bundle_Handler")]
+		public virtual void Init (global::Android.OS.Bundle p0)
+		{
+			if (id_init_Landroid_os_Bundle_ == IntPtr.Zero)
+				id_init_Landroid_os_Bundle_ = JNIEnv.GetMethodID (class_ref, "init", "(Landroid/os/Bundle;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_init_Landroid_os_Bundle_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "init", "(Landroid/os/Bundle;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("onDonePressed", "(Landroid/support/v4/app/Fragment;)V", "GetOnDonePressed_Landroid_support_v4_app_Fragment_Handler")]
+		public virtual void OnDonePressed (global::Android.Support.V4.App.Fragment p0)
+		{
+			if (id_onDonePressed_Landroid_support_v4_app_Fragment_ == IntPtr.Zero)
+				id_onDonePressed_Landroid_support_v4_app_Fragment_ = JNIEnv.GetMethodID (class_ref, "onDonePressed", "(Landroid/support/v4/app/Fragment;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_onDonePressed_Landroid_support_v4_app_Fragment_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onDonePressed", "(Landroid/support/v4/app/Fragment;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("onPageSelected", "(I)V", "GetOnPageSelected_IHandler")]
+		public virtual void OnPageSelected (int p0)
+		{
+			if (id_onPageSelected_I == IntPtr.Zero)
+				id_onPageSelected_I = JNIEnv.GetMethodID (class_ref, "onPageSelected", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_onPageSelected_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onPageSelected", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("onSkipPressed", "(Landroid/support/v4/app/Fragment;)V", "GetOnSkipPressed_Landroid_support_v4_app_Fragment_Handler")]
+		public virtual void OnSkipPressed (global::Android.Support.V4.App.Fragment p0)
+		{
+			if (id_onSkipPressed_Landroid_support_v4_app_Fragment_ == IntPtr.Zero)
+				id_onSkipPressed_Landroid_support_v4_app_Fragment_ = JNIEnv.GetMethodID (class_ref, "onSkipPressed", "(Landroid/support/v4/app/Fragment;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_onSkipPressed_Landroid_support_v4_app_Fragment_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onSkipPressed", "(Landroid/support/v4/app/Fragment;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("onSlideChanged", "(Landroid/support/v4/app/Fragment;Landroid/support/v4/app/Fragment;)V", "GetOnSlideChanged_Landroid_support_v4_app_Fragment_Landroid_support_v4_app_Fragment_Handler")]
+		public virtual void OnSlideChanged (global::Android.Support.V4.App.Fragment p0, global::Android.Support.V4.App.Fragment p1)
+		{
+			if (id_onSlideChanged_Landroid_support_v4_app_Fragment_Landroid_support_v4_app_Fragment_ == IntPtr.Zero)
+				id_onSlideChanged_Landroid_support_v4_app_Fragment_Landroid_support_v4_app_Fragment_ = JNIEnv.GetMethodID (class_ref, "onSlideChanged", "(Landroid/support/v4/app/Fragment;Landroid/support/v4/app/Fragment;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_onSlideChanged_Landroid_support_v4_app_Fragment_Landroid_support_v4_app_Fragment_, new JValue (p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "onSlideChanged", "(Landroid/support/v4/app/Fragment;Landroid/support/v4/app/Fragment;)V"), new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[Register ("setButtonState", "(Landroid/view/View;Z)V", "GetSetButtonState_Landroid_view_View_ZHandler")]
+		public virtual void SetButtonState (global::Android.Views.View p0, bool p1)
+		{
+			if (id_setButtonState_Landroid_view_View_Z == IntPtr.Zero)
+				id_setButtonState_Landroid_view_View_Z = JNIEnv.GetMethodID (class_ref, "setButtonState", "(Landroid/view/View;Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setButtonState_Landroid_view_View_Z, new JValue (p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setButtonState", "(Landroid/view/View;Z)V"), new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[Register ("setColorTransitionsEnabled", "(Z)V", "GetSetColorTransitionsEnabled_ZHandler")]
+		public virtual void SetColorTransitionsEnabled (bool p0)
+		{
+			if (id_setColorTransitionsEnabled_Z == IntPtr.Zero)
+				id_setColorTransitionsEnabled_Z = JNIEnv.GetMethodID (class_ref, "setColorTransitionsEnabled", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setColorTransitionsEnabled_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setColorTransitionsEnabled", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setCustomIndicator", "(Lcom/github/zalrolia/appintro/IndicatorController;)V", "GetSetCustomIndicator_Lcom_github_zalrolia_appintro_IndicatorController_Handler")]
+		public virtual void SetCustomIndicator (global::Com.Github.Zalrolia.Appintro.IIndicatorController p0)
+		{
+			if (id_setCustomIndicator_Lcom_github_zalrolia_appintro_IndicatorController_ == IntPtr.Zero)
+				id_setCustomIndicator_Lcom_github_zalrolia_appintro_IndicatorController_ = JNIEnv.GetMethodID (class_ref, "setCustomIndicator", "(Lcom/github/zalrolia/appintro/IndicatorController;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setCustomIndicator_Lcom_github_zalrolia_appintro_IndicatorController_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCustomIndicator", "(Lcom/github/zalrolia/appintro/IndicatorController;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setCustomTransformer", "(Landroid/support/v4/view/ViewPager$PageTransformer;)V", "GetSetCustomTransformer_Landroid_support_v4_view_ViewPager_PageTransformer_Handler")]
+		public virtual void SetCustomTransformer (global::Android.Support.V4.View.ViewPager.IPageTransformer p0)
+		{
+			if (id_setCustomTransformer_Landroid_support_v4_view_ViewPager_PageTransformer_ == IntPtr.Zero)
+				id_setCustomTransformer_Landroid_support_v4_view_ViewPager_PageTransformer_ = JNIEnv.GetMethodID (class_ref, "setCustomTransformer", "(Landroid/support/v4/view/ViewPager$PageTransformer;)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setCustomTransformer_Landroid_support_v4_view_ViewPager_PageTransformer_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCustomTransformer", "(Landroid/support/v4/view/ViewPager$PageTransformer;)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setGoBackLock", "(Z)V", "GetSetGoBackLock_ZHandler")]
+		public virtual void SetGoBackLock (bool p0)
+		{
+			if (id_setGoBackLock_Z == IntPtr.Zero)
+				id_setGoBackLock_Z = JNIEnv.GetMethodID (class_ref, "setGoBackLock", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setGoBackLock_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGoBackLock", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setImmersiveMode", "(Z)V", "GetSetImmersiveMode_ZHandler")]
+		public virtual void SetImmersiveMode (bool p0)
+		{
+			if (id_setImmersiveMode_Z == IntPtr.Zero)
+				id_setImmersiveMode_Z = JNIEnv.GetMethodID (class_ref, "setImmersiveMode", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setImmersiveMode_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setImmersiveMode", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setImmersiveMode", "(ZZ)V", "GetSetImmersiveMode_ZZHandler")]
+		public virtual void SetImmersiveMode (bool p0, bool p1)
+		{
+			if (id_setImmersiveMode_ZZ == IntPtr.Zero)
+				id_setImmersiveMode_ZZ = JNIEnv.GetMethodID (class_ref, "setImmersiveMode", "(ZZ)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setImmersiveMode_ZZ, new JValue (p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setImmersiveMode", "(ZZ)V"), new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[Register ("setIndicatorColor", "(II)V", "GetSetIndicatorColor_IIHandler")]
+		public virtual void SetIndicatorColor (int p0, int p1)
+		{
+			if (id_setIndicatorColor_II == IntPtr.Zero)
+				id_setIndicatorColor_II = JNIEnv.GetMethodID (class_ref, "setIndicatorColor", "(II)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setIndicatorColor_II, new JValue (p0), new JValue (p1));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIndicatorColor", "(II)V"), new JValue (p0), new JValue (p1));
+			} finally {
+			}
+		}
+
+		[Register ("setNavBarColor", "(I)V", "GetSetNavBarColor_IHandler")]
+		public virtual void SetNavBarColor (int p0)
+		{
+			if (id_setNavBarColor_I == IntPtr.Zero)
+				id_setNavBarColor_I = JNIEnv.GetMethodID (class_ref, "setNavBarColor", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setNavBarColor_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNavBarColor", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setNavBarColor", "(Ljava/lang/String;)V", "GetSetNavBarColor_Ljava_lang_String_Handler")]
+		public virtual void SetNavBarColor (string p0)
+		{
+			if (id_setNavBarColor_Ljava_lang_String_ == IntPtr.Zero)
+				id_setNavBarColor_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setNavBarColor", "(Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setNavBarColor_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNavBarColor", "(Ljava/lang/String;)V"), new JValue (native_p0));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
+
+		[Register ("setNextPageSwipeLock", "(Z)V", "GetSetNextPageSwipeLock_ZHandler")]
+		public virtual void SetNextPageSwipeLock (bool p0)
+		{
+			if (id_setNextPageSwipeLock_Z == IntPtr.Zero)
+				id_setNextPageSwipeLock_Z = JNIEnv.GetMethodID (class_ref, "setNextPageSwipeLock", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setNextPageSwipeLock_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNextPageSwipeLock", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setOffScreenPageLimit", "(I)V", "GetSetOffScreenPageLimit_IHandler")]
+		public virtual void SetOffScreenPageLimit (int p0)
+		{
+			if (id_setOffScreenPageLimit_I == IntPtr.Zero)
+				id_setOffScreenPageLimit_I = JNIEnv.GetMethodID (class_ref, "setOffScreenPageLimit", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setOffScreenPageLimit_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOffScreenPageLimit", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setScrollDurationFactor", "(I)V", "GetSetScrollDurationFactor_IHandler")]
+		public virtual void SetScrollDurationFactor (int p0)
+		{
+			if (id_setScrollDurationFactor_I == IntPtr.Zero)
+				id_setScrollDurationFactor_I = JNIEnv.GetMethodID (class_ref, "setScrollDurationFactor", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setScrollDurationFactor_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setScrollDurationFactor", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setSwipeLock", "(Z)V", "GetSetSwipeLock_ZHandler")]
+		public virtual void SetSwipeLock (bool p0)
+		{
+			if (id_setSwipeLock_Z == IntPtr.Zero)
+				id_setSwipeLock_Z = JNIEnv.GetMethodID (class_ref, "setSwipeLock", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setSwipeLock_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSwipeLock", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setVibrate", "(Z)V", "GetSetVibrate_ZHandler")]
+		public virtual void SetVibrate (bool p0)
+		{
+			if (id_setVibrate_Z == IntPtr.Zero)
+				id_setVibrate_Z = JNIEnv.GetMethodID (class_ref, "setVibrate", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setVibrate_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVibrate", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("setVibrateIntensity", "(I)V", "GetSetVibrateIntensity_IHandler")]
+		public virtual void SetVibrateIntensity (int p0)
+		{
+			if (id_setVibrateIntensity_I == IntPtr.Zero)
+				id_setVibrateIntensity_I = JNIEnv.GetMethodID (class_ref, "setVibrateIntensity", "(I)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_setVibrateIntensity_I, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVibrateIntensity", "(I)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("showSkipButton", "(Z)V", "GetShowSkipButton_ZHandler")]
+		public virtual void ShowSkipButton (bool p0)
+		{
+			if (id_showSkipButton_Z == IntPtr.Zero)
+				id_showSkipButton_Z = JNIEnv.GetMethodID (class_ref, "showSkipButton", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_showSkipButton_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "showSkipButton", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
+		[Register ("showStatusBar", "(Z)V", "GetShowStatusBar_ZHandler")]
+		public virtual void ShowStatusBar (bool p0)
+		{
+			if (id_showStatusBar_Z == IntPtr.Zero)
+				id_showStatusBar_Z = JNIEnv.GetMethodID (class_ref, "showStatusBar", "(Z)V");
+			try {
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod  (Handle, id_showStatusBar_Z, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "showStatusBar", "(Z)V"), new JValue (p0));
+			} finally {
+			}
+		}
+
 	}
 }

@@ -40,6 +40,32 @@ namespace Com.Github.Zalrolia.Appintro {
 		}
 
 		static IntPtr id_ctor_Landroid_support_v4_app_FragmentManager_Ljava_util_List_;
+		[Register (".ctor", "(Landroid/support/v4/app/FragmentManager;Ljava/util/List;)V", "")]
+		public PagerAdapter (global::Android.Support.V4.App.FragmentManager p0, IList<global::Android.Support.V4.App.Fragment> p1) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		{
+			if (Handle != IntPtr.Zero)
+				return;
+
+			IntPtr native_p1 = global::Android.Runtime.JavaList<global::Android.Support.V4.App.Fragment>.ToLocalJniHandle (p1);
+			try {
+				if (GetType () != typeof (PagerAdapter)) {
+					SetHandle (
+							global::Android.Runtime.JNIEnv.StartCreateInstance (GetType (), "(Landroid/support/v4/app/FragmentManager;Ljava/util/List;)V", new JValue (p0), new JValue (native_p1)),
+							JniHandleOwnership.TransferLocalRef);
+					global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, "(Landroid/support/v4/app/FragmentManager;Ljava/util/List;)V", new JValue (p0), new JValue (native_p1));
+					return;
+				}
+
+				if (id_ctor_Landroid_support_v4_app_FragmentManager_Ljava_util_List_ == IntPtr.Zero)
+					id_ctor_Landroid_support_v4_app_FragmentManager_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/support/v4/app/FragmentManager;Ljava/util/List;)V");
+				SetHandle (
+						global::Android.Runtime.JNIEnv.StartCreateInstance (class_ref, id_ctor_Landroid_support_v4_app_FragmentManager_Ljava_util_List_, new JValue (p0), new JValue (native_p1)),
+						JniHandleOwnership.TransferLocalRef);
+				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_Landroid_support_v4_app_FragmentManager_Ljava_util_List_, new JValue (p0), new JValue (native_p1));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p1);
+			}
+		}
 
 		public override int Count {
 			[Register ("getCount", "()I", "GetGetCountHandler")]
@@ -150,6 +176,19 @@ namespace Com.Github.Zalrolia.Appintro {
 		static IntPtr id_getRetainedFragments;
 		static Delegate cb_getItem_I;
 		static IntPtr id_getItem_I;
+		[Register ("getItem", "(I)Landroid/support/v4/app/Fragment;", "GetGetItem_IHandler")]
+		public override global::Android.Support.V4.App.Fragment GetItem (int p0)
+		{
+			if (id_getItem_I == IntPtr.Zero)
+				id_getItem_I = JNIEnv.GetMethodID (class_ref, "getItem", "(I)Landroid/support/v4/app/Fragment;");
+			try {
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::Android.Support.V4.App.Fragment> (JNIEnv.CallObjectMethod  (Handle, id_getItem_I, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::Android.Support.V4.App.Fragment> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getItem", "(I)Landroid/support/v4/app/Fragment;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+			}
+		}
 
 #pragma warning disable 0169
 		static Delegate GetGetItem_IHandler ()

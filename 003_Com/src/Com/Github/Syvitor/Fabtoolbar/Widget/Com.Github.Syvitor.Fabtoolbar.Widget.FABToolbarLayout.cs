@@ -98,6 +98,19 @@ namespace Com.Github.Syvitor.Fabtoolbar.Widget {
 				} finally {
 				}
 			}
+			[Register ("setFabDrawableAnimationEnabled", "(Z)V", "GetSetFabDrawableAnimationEnabled_ZHandler")]
+			set {
+				if (id_setFabDrawableAnimationEnabled_Z == IntPtr.Zero)
+					id_setFabDrawableAnimationEnabled_Z = JNIEnv.GetMethodID (class_ref, "setFabDrawableAnimationEnabled", "(Z)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setFabDrawableAnimationEnabled_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setFabDrawableAnimationEnabled", "(Z)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_isFab;
