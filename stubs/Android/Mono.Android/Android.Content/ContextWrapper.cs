@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Content
 {
 	[Register("android/content/ContextWrapper", DoNotGenerateAcw = true)]
-	public class ContextWrapper : Context
+	public partial class ContextWrapper : Context
 	{
 		public ContextWrapper()
 		{
@@ -14,5 +14,7 @@ namespace Android.Content
 		protected ContextWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
 		}
+
+		public Context BaseContext => Android.App.Application.Context;
 	}
 }

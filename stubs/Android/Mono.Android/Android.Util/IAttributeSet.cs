@@ -3,7 +3,7 @@ using Android.Runtime;
 
 namespace Android.Util
 {
-	[Register("android/util/AttributeSet", "", "Android.Util.IAttributeSetInvoker")]
+	[Register("android/util/AttributeSet")]
 	public interface IAttributeSet : IJavaObject
 	{
 		string GetAttributeValue(string namespaceURI, string name);
