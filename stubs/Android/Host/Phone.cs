@@ -70,6 +70,7 @@ namespace Android.Host
 			Outbox.Clear();
 			Granted.Clear();
 			Overlay.Clear();
+			StopServices();
 		}
 
 		// The device grants what the app asks for, once it has asked.

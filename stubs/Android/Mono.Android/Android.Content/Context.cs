@@ -43,6 +43,8 @@ namespace Android.Content
 
 		public virtual Java.Lang.Object GetSystemService(string name) => name switch
 		{
+			NotificationService => Android.App.NotificationManager.Instance,
+			ConnectivityService => new Android.Net.ConnectivityManager(),
 			LayoutInflaterService => LayoutInflater.From(this),
 			_ => null,
 		};

@@ -14,5 +14,7 @@ namespace Android.Graphics.Drawables
 		protected Drawable(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{
 		}
+
+		public Rect Bounds { get; } = new Rect();
 	}
 }
