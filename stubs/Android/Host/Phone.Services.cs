@@ -84,7 +84,7 @@ namespace Android.Host
 			Service.Clear();
 			LocalBroadcastManager.Clear();
 			NotificationManager.Instance.CancelAll();
-			SharedPreferences.Clear();
+			PreferencesFile.Clear();
 			ConnectivityManager.Network = ConnectivityType.Wifi;
 		}
 	}

@@ -42,13 +42,13 @@ namespace Android.Content
 	}
 
 	// One per file, as on Android; a commit writes the file.
-	internal class SharedPreferences : Java.Lang.Object, ISharedPreferences
+	internal class PreferencesFile : Java.Lang.Object, ISharedPreferences
 	{
-		static readonly Dictionary<string, SharedPreferences> files = new Dictionary<string, SharedPreferences>();
+		static readonly Dictionary<string, PreferencesFile> files = new Dictionary<string, PreferencesFile>();
 		readonly string path;
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-		SharedPreferences(string path)
+		PreferencesFile(string path)
 		{
 			this.path = path;
 			if (File.Exists(path))
@@ -63,10 +63,10 @@ namespace Android.Content
 					};
 		}
 
-		internal static SharedPreferences Get(string path)
+		internal static PreferencesFile Get(string path)
 		{
 			lock (files)
-				return files.TryGetValue(path, out var prefs) ? prefs : files[path] = new SharedPreferences(path);
+				return files.TryGetValue(path, out var prefs) ? prefs : files[path] = new PreferencesFile(path);
 		}
 
 		// The device forgets what it read when the app ends.
@@ -96,11 +96,11 @@ namespace Android.Content
 
 		class Editor : Java.Lang.Object, ISharedPreferencesEditor
 		{
-			readonly SharedPreferences prefs;
+			readonly PreferencesFile prefs;
 			readonly Dictionary<string, object> changes = new Dictionary<string, object>();
 			bool clear;
 
-			internal Editor(SharedPreferences prefs)
+			internal Editor(PreferencesFile prefs)
 			{
 				this.prefs = prefs;
 			}

@@ -10,6 +10,6 @@ namespace Android.Preferences
 	public partial class PreferenceManager : Java.Lang.Object
 	{
 		public static ISharedPreferences GetDefaultSharedPreferences(Context context) =>
-			SharedPreferences.Get(Path.Combine(Phone.DataDir, "shared_prefs", AppResources.Package + "_preferences.xml"));
+			PreferencesFile.Get(Path.Combine(Phone.DataDir, "shared_prefs", AppResources.Package + "_preferences.xml"));
 	}
 }
