@@ -42,7 +42,7 @@ namespace Android.Host
 					var name = (string)e.Attribute("name");
 					var kind = e.Name.LocalName switch { "string-array" or "integer-array" => "array", "item" => (string)e.Attribute("type"), var k => k };
 					if (name != null && kind != null)
-						values[kind + "/" + name] = kind == "array" ? e.Elements("item").Select(i => Text(i.Value)).ToArray() : e.Value.Trim();
+						values[kind + "/" + name] = kind == "array" ? e.Elements("item").Select(i => i.Value).ToArray() : e.Value.Trim();
 				}
 		}
 
@@ -98,7 +98,7 @@ namespace Android.Host
 			var key = Kind(id) + "/" + Name(id);
 			if (!values.TryGetValue(key, out var value))
 				throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + id.ToString("x") + " (" + key + ")");
-			return value is string s && s.StartsWith("@") ? Value(Ref(s)) : value;
+			return value is string s && s.StartsWith("@") ? Value(Ref(s)) : value is string[] items ? items.Select(Text).ToArray() : value;
 		}
 
 		public static string String(int id) => Text((string)Value(id));
