@@ -42,7 +42,17 @@ namespace Android.Host
 			UiThread.Enter();
 			var type = App.GetTypes().FirstOrDefault(t => t.IsSubclassOf(typeof(T))) ?? throw new InvalidOperationException("The app has no " + typeof(T).Name);
 			var service = (T)Activator.CreateInstance(type);
-			var work = Task.Run(() => call(service));
+			var work = Task.Run(() =>
+			{
+				try
+				{
+					call(service);
+				}
+				finally
+				{
+					UiThread.Post(() => { });
+				}
+			});
 			UiThread.WaitUntil(() => work.IsCompleted, int.MaxValue);
 			work.GetAwaiter().GetResult();
 			UiThread.Idle();
