@@ -72,6 +72,8 @@ namespace lv.torvovio.device
 			string Arg(int i) => i < w.Length ? w[i] : null;
 			string Need(int i) => Arg(i) ?? throw new Usage();
 			int Number(int i) => int.TryParse(Need(i), out int n) ? n : throw new Usage();
+			// The line from word i on, as typed (a text with spaces).
+			string Rest(int i) => line.Trim().Split(' ', i + 1, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(i) ?? "";
 			switch (w[0])
 			{
 				case "screen":
@@ -79,14 +81,14 @@ namespace lv.torvovio.device
 				case "tap" when Need(1) == "notification":
 					Phone.TapNotification(Number(2), Arg(3));
 					break;
-				case "tap" when w.Length == 2:
-					Phone.Tap(w[1]);
+				case "tap" when w.Length == 2 || !int.TryParse(w[2], out _):
+					Phone.Tap(Rest(1));
 					break;
 				case "tap":
 					Phone.Tap(w[1], Number(2), Arg(3));
 					break;
 				case "type":
-					Phone.Type(Need(1), line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(2) ?? "");
+					Phone.Type(Need(1), Rest(2));
 					break;
 				case "menu" when w.Length == 1:
 					return "menu: " + string.Join(", ", Phone.MenuItems().Select(i => AppResources.Name(i.ItemId))) + "\n";
