@@ -53,7 +53,7 @@ namespace lv.torvovio.device
 			{
 				said = "error: the commands are " + Commands + "\n";
 			}
-			catch (InvalidOperationException e)
+			catch (Exception e) when (e is InvalidOperationException || e is ArgumentException)
 			{
 				said = "error: " + e.Message + "\n";
 			}
@@ -116,7 +116,7 @@ namespace lv.torvovio.device
 					Phone.Push(Pairs(w.Skip(1)));
 					break;
 				case "network":
-					Phone.Network(Need(1));
+					Phone.Network = Need(1);
 					break;
 				case "broadcast":
 					Phone.Broadcast(Need(1), Arg(2) == null ? null : Path.GetFullPath(Arg(2)));

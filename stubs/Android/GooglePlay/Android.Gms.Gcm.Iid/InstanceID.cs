@@ -4,6 +4,7 @@ using System.IO;
 using Android.App;
 using Android.Content;
 using Android.Host;
+using Android.OS;
 
 namespace Android.Gms.Gcm.Iid
 {
@@ -34,6 +35,8 @@ namespace Android.Gms.Gcm.Iid
 
 	public class InstanceIDListenerService : Service
 	{
+		public override IBinder OnBind(Intent intent) => null;
+
 		public virtual void OnTokenRefresh()
 		{
 		}

@@ -11,6 +11,8 @@ namespace Android.Gms.Gcm
 {
 	public class GcmListenerService : Service
 	{
+		public override IBinder OnBind(Intent intent) => null;
+
 		public virtual void OnMessageReceived(string from, Bundle data)
 		{
 		}
