@@ -53,7 +53,7 @@ namespace lv.torvovio.device
 			{
 				said = "error: the commands are " + Commands + "\n";
 			}
-			catch (Exception e) when (e is InvalidOperationException || e is ArgumentException)
+			catch (Exception e) when (e is InvalidOperationException || e is ArgumentException || e is Android.Content.ActivityNotFoundException)
 			{
 				said = "error: " + e.Message + "\n";
 			}
@@ -111,7 +111,7 @@ namespace lv.torvovio.device
 					Phone.Send(w.Skip(1).Select(Path.GetFullPath).ToArray());
 					break;
 				case "notifications":
-					return string.Concat(Phone.Notifications.Select((n, i) => "#" + i + " " + n + "\n"));
+					return Phone.Notifications.Count == 0 ? "(no notifications)\n" : string.Concat(Phone.Notifications.Select((n, i) => "#" + i + " " + n + "\n"));
 				case "push":
 					Phone.Push(Pairs(w.Skip(1)));
 					break;
