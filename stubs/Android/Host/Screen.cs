@@ -76,11 +76,12 @@ namespace Android.Host
 			return null;
 		}
 
-		// The view with that id name: a shown one first (over the activity first), else a hidden one.
+		// The view with that id name: a shown one first (over the activity first), else a hidden one; else a shown one with that text.
 		public static View Find(string idName)
 		{
 			int id = AppResources.Id("id", idName);
-			return Roots().Select(r => Find(r, id, true)).FirstOrDefault(v => v != null) ?? Roots().Select(r => Find(r, id, false)).FirstOrDefault(v => v != null);
+			return Roots().Select(r => Find(r, id, true)).FirstOrDefault(v => v != null) ?? Roots().Select(r => Find(r, id, false)).FirstOrDefault(v => v != null) ??
+				Roots().Select(r => FindText(r, idName)).FirstOrDefault(v => v != null);
 		}
 
 		static View Shown(string idName)
@@ -94,7 +95,7 @@ namespace Android.Host
 		public static void Tap(string idName)
 		{
 			UiThread.Enter();
-			Shown(idName).PerformClick();
+			Touch(Shown(idName));
 			UiThread.Idle();
 		}
 
@@ -107,14 +108,15 @@ namespace Android.Host
 			if (row < 0 || row >= rows.Count)
 				throw new InvalidOperationException(listIdName + " has no row " + row);
 			var target = idName == null ? rows[row] : Find(rows[row], AppResources.Id("id", idName), true) ?? throw new InvalidOperationException(idName + " is not in row " + row);
-			target.PerformClick();
+			Touch(target);
 			UiThread.Idle();
 		}
 
 		public static void Type(string idName, string text)
 		{
 			UiThread.Enter();
-			((Shown(idName) as TextView) ?? throw new InvalidOperationException(idName + " takes no text")).Text = text;
+			var field = Shown(idName);
+			((field as TextView) ?? field.Children.OfType<EditText>().FirstOrDefault() ?? throw new InvalidOperationException(idName + " takes no text")).Text = text;
 			UiThread.Idle();
 		}
 

@@ -1,7 +1,7 @@
 // Stands in for Mono.Android's Android.Resource: the framework's resource ids.
 namespace Android
 {
-	public sealed class Resource
+	public sealed partial class Resource
 	{
 		public sealed class Id
 		{

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Support.V7.App
 {
 	[Register("android/support/v7/app/AppCompatActivity", DoNotGenerateAcw = true)]
-	public class AppCompatActivity : Android.Support.V4.App.FragmentActivity
+	public partial class AppCompatActivity : Android.Support.V4.App.FragmentActivity
 	{
 		public AppCompatActivity()
 		{

@@ -1,0 +1,35 @@
+// Part of the device: a tap as touches (down, up) that reach the view through the foreground activity, or straight when it
+// shows over the activity; and views found by their text (a dialog's button, a list's item) where no id names them.
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Host
+{
+	public static partial class Phone
+	{
+		static void Touch(View view)
+		{
+			bool over = Overlay.Shown.Any(o => Holds(o.View, view));
+			foreach (var action in new[] { MotionEventActions.Down, MotionEventActions.Up })
+			{
+				var e = new MotionEvent(action, view);
+				if (over || Foreground == null)
+					view.DispatchTouch(e);
+				else
+					Foreground.DispatchTouchEvent(e);
+			}
+		}
+
+		static bool Holds(View root, View view) => root == view || (root.Rows ?? root.Children.ToList()).Any(c => Holds(c, view));
+
+		static View FindText(View view, string text)
+		{
+			if (view.Visibility != ViewStates.Visible)
+				return null;
+			if (view is TextView t && t.Text == text)
+				return view;
+			return (view.Rows ?? view.Children.ToList()).Select(c => FindText(c, text)).FirstOrDefault(v => v != null);
+		}
+	}
+}

@@ -1,0 +1,73 @@
+// Stands in for the support library's Android.Support.V7.Widget.Toolbar: as an activity's action bar it shows the options
+// menu's action items (an item's action view, or a view with the item's id that selects it) after its own children.
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Support.V7.Widget
+{
+	using View = Android.Views.View;
+
+	[Register("android/support/v7/widget/Toolbar", DoNotGenerateAcw = true)]
+	public class Toolbar : ViewGroup
+	{
+		readonly Dictionary<MenuItem, View> itemViews = new Dictionary<MenuItem, View>();
+		Android.App.Activity activity;
+		Menu menu;
+
+		public Toolbar(Context context) : base(context)
+		{
+		}
+
+		public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs)
+		{
+		}
+
+		internal string Subtitle;
+		internal bool HomeAsUp;
+
+		internal void SetMenu(Android.App.Activity activity, IMenu menu)
+		{
+			this.activity = activity;
+			this.menu = (Menu)menu;
+			itemViews.Clear();
+			Laid();
+		}
+
+		IEnumerable<View> ActionViews() => menu?.items.Where(i => i.IsVisible && i.ShowAsAction != ShowAsAction.Never).Select(i =>
+			itemViews.TryGetValue(i, out var view) ? view : itemViews[i] = i.ActionView ?? new ActionItemView(this, i)) ?? Enumerable.Empty<View>();
+
+		internal override IEnumerable<View> Children => base.Children.Concat(ActionViews());
+
+		internal override string Describe()
+		{
+			var about = (Subtitle == null ? "" : " subtitle:\"" + Subtitle + "\"") + (HomeAsUp ? " [up]" : "");
+			return about.Length > 0 ? about : null;
+		}
+
+		class ActionItemView : TextView
+		{
+			readonly Toolbar toolbar;
+			readonly MenuItem item;
+
+			public ActionItemView(Toolbar toolbar, MenuItem item) : base(toolbar.Context)
+			{
+				this.toolbar = toolbar;
+				this.item = item;
+				Id = item.ItemId;
+			}
+
+			public override bool PerformClick()
+			{
+				toolbar.activity.OnOptionsItemSelected(item);
+				return true;
+			}
+
+			internal override string Describe() => " \"" + item.Title + "\"";
+		}
+	}
+}
