@@ -95,13 +95,16 @@ namespace Android.Views
 			return view;
 		}
 
-		// A view of the class a tag names, made through its (Context, IAttributeSet) or (Context) constructor.
+		// A view of the class a tag names, made through its (Context, IAttributeSet) or (Context) constructor; a binding's view
+		// with neither is the peer of a new Java object.
 		internal static View Create(string name, Context context, AttributeSet attrs)
 		{
 			var type = Type(name);
-			var withAttrs = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(Context), typeof(Android.Util.IAttributeSet) }, null);
+			const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var withAttrs = type.GetConstructor(any, null, new[] { typeof(Context), typeof(Android.Util.IAttributeSet) }, null);
 			var view = (View)(withAttrs != null ? withAttrs.Invoke(new object[] { context, attrs })
-				: Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { context }, null));
+				: type.GetConstructor(any, null, new[] { typeof(Context) }, null) != null ? Activator.CreateInstance(type, any, null, new object[] { context }, null)
+				: Activator.CreateInstance(type, any, null, new object[] { JNIEnv.NewHandle(), JniHandleOwnership.TransferLocalRef }, null));
 			if (attrs != null)
 				view.ReadAttributes(attrs);
 			return view;
