@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Host;
 using Android.Runtime;
-using Android.Util;
 
 namespace Android.Animation
 {

@@ -1,6 +1,5 @@
 // Stands in for Mono.Android's framework Android.App.Fragment, FragmentManager and FragmentTransaction (the preference
 // screens' fragments), kept by the same fragment lists as the support library's.
-using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Content.Res;

@@ -1,7 +1,5 @@
 // Stands in for the design library's Android.Support.Design.Widget.NavigationView: its header child, then the items of the
 // menu named like its id (menu/nav_view.xml), each a view with the item's id; a tap selects the item through the listener.
-using System.Linq;
-using System.Xml.Linq;
 using Android.Content;
 using Android.Host;
 using Android.Runtime;

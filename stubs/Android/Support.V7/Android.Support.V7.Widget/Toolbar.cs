@@ -13,7 +13,7 @@ namespace Android.Support.V7.Widget
 	using View = Android.Views.View;
 
 	[Register("android/support/v7/widget/Toolbar", DoNotGenerateAcw = true)]
-	public class Toolbar : ViewGroup
+	public partial class Toolbar : ViewGroup
 	{
 		readonly Dictionary<MenuItem, View> itemViews = new Dictionary<MenuItem, View>();
 		Android.App.Activity activity;
