@@ -45,7 +45,7 @@ namespace Android.Support.Design.Widget
 				item.Checkable |= (string)e.Parent.Attribute(AppResources.AndroidNs + "checkableBehavior") is "single" or "all";
 				if ((string)e.Attribute(AppResources.AndroidNs + "checked") == "true")
 					checkedId = item.ItemId;
-				list.AddView(new ItemView(this, item));
+				list.AddView(new MenuItemView(Context, item, Select, i => i.ItemId == checkedId));
 			}
 		}
 
@@ -53,29 +53,6 @@ namespace Android.Support.Design.Widget
 		{
 			if ((listener?.OnNavigationItemSelected(item) ?? false) && item.Checkable)
 				checkedId = item.ItemId;
-		}
-
-		class ItemView : TextView
-		{
-			readonly NavigationView navigation;
-			readonly MenuItem item;
-
-			public ItemView(NavigationView navigation, MenuItem item) : base(navigation.Context)
-			{
-				this.navigation = navigation;
-				this.item = item;
-				Id = item.ItemId;
-			}
-
-			public override ViewStates Visibility => item.IsVisible ? ViewStates.Visible : ViewStates.Gone;
-
-			public override bool PerformClick()
-			{
-				navigation.Select(item);
-				return true;
-			}
-
-			internal override string Describe() => " \"" + item.Title + "\"" + (navigation.checkedId == item.ItemId ? " [x]" : "");
 		}
 
 		[Register("android/support/design/widget/NavigationView$OnNavigationItemSelectedListener")]

@@ -3,10 +3,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
+using Android.Host;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
-using Android.Widget;
 
 namespace Android.Support.V7.Widget
 {
@@ -39,7 +39,7 @@ namespace Android.Support.V7.Widget
 		}
 
 		IEnumerable<View> ActionViews() => menu?.items.Where(i => i.IsVisible && i.ShowAsAction != ShowAsAction.Never).Select(i =>
-			itemViews.TryGetValue(i, out var view) ? view : itemViews[i] = i.ActionView ?? new ActionItemView(this, i)) ?? Enumerable.Empty<View>();
+			itemViews.TryGetValue(i, out var view) ? view : itemViews[i] = i.ActionView ?? new MenuItemView(Context, i, item => activity.OnOptionsItemSelected(item))) ?? Enumerable.Empty<View>();
 
 		internal override IEnumerable<View> Children => base.Children.Concat(ActionViews());
 
@@ -47,27 +47,6 @@ namespace Android.Support.V7.Widget
 		{
 			var about = (Subtitle == null ? "" : " subtitle:\"" + Subtitle + "\"") + (HomeAsUp ? " [up]" : "");
 			return about.Length > 0 ? about : null;
-		}
-
-		class ActionItemView : TextView
-		{
-			readonly Toolbar toolbar;
-			readonly MenuItem item;
-
-			public ActionItemView(Toolbar toolbar, MenuItem item) : base(toolbar.Context)
-			{
-				this.toolbar = toolbar;
-				this.item = item;
-				Id = item.ItemId;
-			}
-
-			public override bool PerformClick()
-			{
-				toolbar.activity.OnOptionsItemSelected(item);
-				return true;
-			}
-
-			internal override string Describe() => " \"" + item.Title + "\"";
 		}
 	}
 }
