@@ -46,6 +46,7 @@ namespace Android.Content
 			NotificationService => Android.App.NotificationManager.Instance,
 			ConnectivityService => new Android.Net.ConnectivityManager(),
 			LayoutInflaterService => LayoutInflater.From(this),
+			InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
 			_ => null,
 		};
 
