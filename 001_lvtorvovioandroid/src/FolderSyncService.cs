@@ -376,7 +376,7 @@ namespace lv.torvovio.android
                         }
                     }
 
-                    FolderObserver fo = new FolderObserver(filePath, folderHash);
+                    FolderObserver fo = new FolderObserver(filePath, f.Hash);
                     fo.SyncEvent += HandleObserverAction;
                     observers.Add(fo);
                     fo.StartWatching();
