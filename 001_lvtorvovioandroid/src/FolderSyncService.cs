@@ -400,7 +400,7 @@ namespace lv.torvovio.android
 
                 conn.Delete(file);
 
-                await ApiController.TryDeleteFileAsync(PrefHelper.PHPSessionId, folderHash, folderHash);
+                await ApiController.TryDeleteFileAsync(PrefHelper.PHPSessionId, folderHash, file.FileHash);
             }
         }
 
