@@ -30,8 +30,10 @@ namespace lv.torvovio.android.DB
 			get
 			{
 				// Each access opens a new connection, which the caller must dispose; DateTime
-				// values are stored as ticks.
-				return new SQLiteConnection(DatabasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.SharedCache, storeDateTimeAsTicks: true);
+				// values are stored as ticks. Double-quoted strings are literals, as on Android.
+				var connection = new SQLiteConnection(DatabasePath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.SharedCache, storeDateTimeAsTicks: true);
+				SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out _);
+				return connection;
 			}
 		}
 
