@@ -5,8 +5,8 @@ using Android.Host;
 using lv.torvovio.android;
 using lv.torvovio.device;
 using lv.torvovio.server;
-using lv.torvovio.shared.DB;
 using lv.torvovio.shared.models;
+using SQLite;
 using Xunit;
 
 namespace lvtorvovio.tests
@@ -43,10 +43,11 @@ namespace lvtorvovio.tests
 				return File.ReadAllText(TestServer.Store.FilePath(file.Hash));
 		}
 
-		static string[] Rows<T>(Func<T, string> path) where T : IDatabaseObject, new()
+		/// <summary>Read through a connection of its own: the app's shared-cache connections would find their tables locked by it.</summary>
+		static string[] Rows<T>(Func<T, string> path) where T : new()
 		{
-			using (var db = new DatabaseConnection())
-				return db.Items<T>().Select(path).ToArray();
+			using (var db = new SQLiteConnection(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "database.db3"), SQLiteOpenFlags.ReadOnly))
+				return db.Table<T>().ToList().Select(path).ToArray();
 		}
 
 		/// <summary>The screen text of the list row that shows the name.</summary>
