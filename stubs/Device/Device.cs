@@ -2,6 +2,7 @@
 // answered by what it changed on the screen. The device program and the tests run the app through this class.
 using System.Reflection;
 using Android.App;
+using Android.Content;
 using Android.Host;
 
 namespace lv.torvovio.device
@@ -45,6 +46,7 @@ namespace lv.torvovio.device
 			if (words.Length == 0)
 				return "";
 			string said;
+			int sent = Phone.Outbox.Count;
 			try
 			{
 				said = Command(words, line);
@@ -61,6 +63,7 @@ namespace lv.torvovio.device
 			{
 				said = "error: " + e + "\n";
 			}
+			said += string.Concat(Phone.Outbox.Skip(sent).Select(i => "[to another app] " + Sent(i) + "\n"));
 			var screen = Phone.Screen();
 			bool changed = screen != last;
 			last = screen;
@@ -137,6 +140,10 @@ namespace lv.torvovio.device
 			UiThread.Wait(SettleMs);
 			return "";
 		}
+
+		// An intent another app takes, with the one a chooser offers and the text it carries.
+		static string Sent(Intent i) => i.Action == Intent.ActionChooser ? "chooser: " + Sent((Intent)i.GetParcelableExtra(Intent.ExtraIntent))
+			: i + (i.GetStringExtra(Intent.ExtraText) is string text ? " text: " + text : "");
 
 		class Usage : Exception
 		{

@@ -25,7 +25,7 @@ namespace Android.Host
 		// Permissions granted so far (each is granted when the app asks for it).
 		public static readonly HashSet<string> Granted = new HashSet<string>();
 
-		// Intents handed to another app (a chooser: no other app is installed to take anything else).
+		// Intents handed to another app (a chooser, or a view intent for the device's viewer and browser: no other app is installed).
 		public static readonly List<Intent> Outbox = new List<Intent>();
 
 		// The back stack, bottom first.
@@ -121,7 +121,7 @@ namespace Android.Host
 				UiThread.Post(() => Create(type, intent, result));
 			else if (result != null)
 				pending = (intent, result);
-			else if (intent.Action == Intent.ActionChooser)
+			else if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionView)
 				Outbox.Add(intent);
 			else
 				throw new ActivityNotFoundException("No Activity found to handle " + intent);
