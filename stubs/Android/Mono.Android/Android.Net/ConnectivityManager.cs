@@ -1,4 +1,6 @@
 // Stands in for Mono.Android's Android.Net.ConnectivityManager and NetworkInfo: the device's network, as Phone.Network sets it.
+using System.Net;
+using System.Net.Http;
 using Android.Runtime;
 
 namespace Android.Net
@@ -8,8 +10,21 @@ namespace Android.Net
 	{
 		internal const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
 
-		// Wi-Fi or mobile, null when off.
-		internal static ConnectivityType? Network = ConnectivityType.Wifi;
+		static readonly IWebProxy online = HttpClient.DefaultProxy;
+		static ConnectivityType? network = ConnectivityType.Wifi;
+
+		// Wi-Fi or mobile, null when off: then no request reaches a server (they go to a proxy that isn't there).
+		internal static ConnectivityType? Network
+		{
+			get => network;
+			set
+			{
+				network = value;
+#pragma warning disable SYSLIB0014
+				WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = value == null ? new WebProxy("http://127.0.0.1:9") : online;
+#pragma warning restore SYSLIB0014
+			}
+		}
 
 		internal ConnectivityManager()
 		{
