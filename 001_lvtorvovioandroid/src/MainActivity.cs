@@ -408,6 +408,10 @@ namespace lv.torvovio.android
                                     .Show();
                             });
                         }
+                        else
+                        {
+                            ActivityCompat.RequestPermissions(this, new String[] { Manifest.Permission.AccessCoarseLocation }, RC_COARSE_LOCATION_PERM);
+                        }
                     }
                 }
 
