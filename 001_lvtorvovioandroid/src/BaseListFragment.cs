@@ -444,6 +444,7 @@ namespace lv.torvovio.android
 							}
 							else if (e.Error != null)
 							{
+								javaFile.Delete();
 								ShowErrorDialog();
 							}
 							else
