@@ -27,7 +27,7 @@ namespace Android.Util
 			return null;
 		}
 
-		static object Key(Java.Lang.Object key) => key is Java.Lang.String ? key.ToString() : key;
+		static object Key(Java.Lang.Object key) => key is Java.Lang.String ? (object)key.ToString() : key;
 
 		public Java.Lang.Object Get(Java.Lang.Object key)
 		{
