@@ -362,8 +362,8 @@ namespace lv.torvovio.android
         /// <summary>
         /// The country code is looked up in this order: the mobile network's ISO code, then the
         /// country of the last known location (only with coarse-location permission), then the code
-        /// given by the API. Without the permission, the request only goes ahead if the user
-        /// accepts the rationale dialog. A grant then calls this method again.
+        /// given by the API. Without the permission, it is asked for, after the rationale dialog
+        /// when one should be shown. A grant then calls this method again.
         /// </summary>
         private void SetCountryCode()
         {
@@ -407,6 +407,10 @@ namespace lv.torvovio.android
                                     })
                                     .Show();
                             });
+                        }
+                        else
+                        {
+                            RunOnUiThread(() => ActivityCompat.RequestPermissions(this, new String[] { Manifest.Permission.AccessCoarseLocation }, RC_COARSE_LOCATION_PERM));
                         }
                     }
                 }
