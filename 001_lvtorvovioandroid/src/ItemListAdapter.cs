@@ -562,6 +562,8 @@ namespace lv.torvovio.android
             ApplyAndAnimateRemovals(newItems);
             ApplyAndAnimateAdditions(newItems);
             ApplyAndAnimateMoveditems(newItems);
+            // The shown items keep the chosen sort order under the header.
+            Sort();
         }
 
         public void NotifyItemChanged(Item item)
