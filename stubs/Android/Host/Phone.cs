@@ -25,7 +25,7 @@ namespace Android.Host
 		// Permissions granted so far (each is granted when the app asks for it).
 		public static readonly HashSet<string> Granted = new HashSet<string>();
 
-		// Intents handed to another app (a chooser: no other app is installed to take anything else).
+		// Intents handed to another app (a chooser, the viewer or browser, the mail app: no other app is installed to take anything else).
 		public static readonly List<Intent> Outbox = new List<Intent>();
 
 		// The back stack, bottom first.
@@ -121,7 +121,7 @@ namespace Android.Host
 				UiThread.Post(() => Create(type, intent, result));
 			else if (result != null)
 				pending = (intent, result);
-			else if (intent.Action == Intent.ActionChooser)
+			else if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionView || intent.Action == Intent.ActionSendto)
 				Outbox.Add(intent);
 			else
 				throw new ActivityNotFoundException("No Activity found to handle " + intent);
