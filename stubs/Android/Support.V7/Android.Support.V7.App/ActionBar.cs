@@ -1,5 +1,5 @@
 // Stands in for the support library's Android.Support.V7.App.ActionBar on a toolbar: the title is the activity's (the one
-// the device shows), the subtitle and the up arrow show on the toolbar.
+// the device shows), the subtitle, the logo in place of the title and the up arrow show on the toolbar.
 using Android.Host;
 using Android.Runtime;
 using Android.Support.V7.Widget;
@@ -30,11 +30,10 @@ namespace Android.Support.V7.App
 
 		public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => toolbar.HomeAsUp = showHomeAsUp;
 
-		// What draws the bar's icons and title, which the device does not show.
-		public void SetDisplayShowTitleEnabled(bool showTitle)
-		{
-		}
+		// Without its title the bar shows its logo.
+		public void SetDisplayShowTitleEnabled(bool showTitle) => toolbar.NoTitle = !showTitle;
 
+		// What draws the bar's icons, which the device does not show.
 		public void SetDisplayUseLogoEnabled(bool useLogo)
 		{
 		}
@@ -43,8 +42,6 @@ namespace Android.Support.V7.App
 		{
 		}
 
-		public void SetLogo(int resId)
-		{
-		}
+		public void SetLogo(int resId) => toolbar.Logo = resId;
 	}
 }

@@ -5,7 +5,7 @@ namespace Android.Support.V7.App
 {
 	public partial class AppCompatActivity
 	{
-		Toolbar toolbar;
+		internal Toolbar toolbar;
 
 		public ActionBar SupportActionBar { get; private set; }
 

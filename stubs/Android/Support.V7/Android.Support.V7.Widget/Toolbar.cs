@@ -1,5 +1,6 @@
 // Stands in for the support library's Android.Support.V7.Widget.Toolbar: as an activity's action bar it shows the options
-// menu's action items (an item's action view, or a view with the item's id that selects it) after its own children.
+// menu's action items (an item's action view, or a view with the item's id that selects it) after its own children; its logo
+// where the title is hidden, and its home button: the up arrow, or a drawer toggle's icon.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
@@ -29,6 +30,10 @@ namespace Android.Support.V7.Widget
 
 		internal string Subtitle;
 		internal bool HomeAsUp;
+		internal bool NoTitle;
+		internal int Logo;
+		// A drawer toggle's slide offset: the drawer icon at 0, the back arrow at 1.
+		internal float? Toggle;
 
 		internal void SetMenu(Android.App.Activity activity, IMenu menu)
 		{
@@ -45,7 +50,8 @@ namespace Android.Support.V7.Widget
 
 		internal override string Describe()
 		{
-			var about = (Subtitle == null ? "" : " subtitle:\"" + Subtitle + "\"") + (HomeAsUp ? " [up]" : "");
+			var about = (NoTitle && Logo != 0 ? " logo:" + AppResources.Name(Logo) : "") + (Subtitle == null ? "" : " subtitle:\"" + Subtitle + "\"") +
+				(HomeAsUp ? Toggle < 1 ? " [drawer]" : " [up]" : "");
 			return about.Length > 0 ? about : null;
 		}
 	}
