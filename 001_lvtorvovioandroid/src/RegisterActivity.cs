@@ -131,10 +131,7 @@ namespace lv.torvovio.android
 			var jObject = JObject.Parse(response);
 			var statuss = jObject["statuss"].ToString();
 
-			// JToken.ToString() on a string value returns JSON text with its quotes, so the
-			// comparison includes the escaped quotes; matching against plain ok would never
-			// succeed.
-			if (statuss == "\"ok\"")
+			if (statuss == "ok")
 			{
 				emailInputLayout.ErrorEnabled = false;
 
@@ -156,6 +153,8 @@ namespace lv.torvovio.android
 							if ((bool)jsonObject["Success"])
 							{
 								AuthHelper.SaveLoginData(jsonObject);
+								PrefHelper.UserName = email;
+								PrefHelper.Password = password;
 								EndThisActivity();
 								tracking.Analytics.Instance.TrackEvent(tracking.EventCategory.Authentication, "Register", null);
 							}
