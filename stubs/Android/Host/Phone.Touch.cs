@@ -1,5 +1,5 @@
 // Part of the device: a tap as touches (down, up) that reach the view through the foreground activity, or straight when it
-// shows over the activity; and views found by their text (a dialog's button, a list's item) where no id names them.
+// shows over the activity; and views found by their text (a dialog's button, a list's item, an empty field's hint) where no id names them.
 using System.Linq;
 using Android.Views;
 using Android.Widget;
@@ -27,7 +27,7 @@ namespace Android.Host
 		{
 			if (view.Visibility != ViewStates.Visible)
 				return null;
-			if (view is TextView t && t.Text == text)
+			if (view is TextView t && (t.Text == text || t.Text.Length == 0 && t.Hint == text))
 				return view;
 			return (view.Rows ?? view.Children.ToList()).Select(c => FindText(c, text)).FirstOrDefault(v => v != null);
 		}
