@@ -157,6 +157,8 @@ namespace Android.Host
 			activity.MoveTo(4);
 			if (top != null && !top.finishing && !activity.finishing)
 				top.MoveTo(2);
+			foreach (var a in stack.Where(a => a.finishing && a != activity).ToList())
+				Destroy(a);
 		}
 
 		static void Close(Activity a)

@@ -85,14 +85,14 @@ namespace Android.App
 			UiThread.Post(() => Phone.Destroy(this));
 		}
 
-		// Finishes this activity and those below it.
+		// Finishes this activity and those below it; as on Android they go once the next activity shows, else after its 10 s idle timeout.
 		public void FinishAffinity()
 		{
 			foreach (var activity in Phone.Activities.TakeWhile(a => a != this).Append(this).ToList())
 				if (!activity.finishing)
 				{
 					activity.finishing = true;
-					UiThread.Post(() => Phone.Destroy(activity));
+					UiThread.Post(() => Phone.Destroy(activity), 10000);
 				}
 		}
 
