@@ -140,9 +140,13 @@ namespace Android.Content
 						else
 							prefs.values[change.Key] = change.Value;
 					Directory.CreateDirectory(Path.GetDirectoryName(prefs.path));
-					new XElement("map", prefs.values.Select(v => v.Value is string s ? new XElement("string", new XAttribute("name", v.Key), s) :
-						new XElement(v.Value switch { bool => "boolean", int => "int", long => "long", _ => "float" }, new XAttribute("name", v.Key), new XAttribute("value", v.Value)))).Save(prefs.path + ".new");
-					File.Move(prefs.path + ".new", prefs.path, true);
+					// One write at a time (a task the ended app left running may still commit through the file it read).
+					lock (files)
+					{
+						new XElement("map", prefs.values.Select(v => v.Value is string s ? new XElement("string", new XAttribute("name", v.Key), s) :
+							new XElement(v.Value switch { bool => "boolean", int => "int", long => "long", _ => "float" }, new XAttribute("name", v.Key), new XAttribute("value", v.Value)))).Save(prefs.path + ".new");
+						File.Move(prefs.path + ".new", prefs.path, true);
+					}
 				}
 				return true;
 			}
