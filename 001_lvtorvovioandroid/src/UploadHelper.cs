@@ -200,9 +200,7 @@ namespace lv.torvovio.android
                             }
 
 							var resp = JObject.Parse(result);
-							// An error result whose message is not folder_deleted falls through to
-							// read FileHash; if that key is absent, ToString on null throws and
-							// the generic catch handles it.
+							// An error result is a failed upload; a deleted folder is told apart.
 							if (resp["Result"].ToString() == "error")
 							{
 								// error
@@ -210,6 +208,7 @@ namespace lv.torvovio.android
 								{
 									return UploadStatus.FolderDeleted;
 								}
+								return UploadStatus.Error;
 							}
 							else if (resp["FileHash"] == null)
 							{
