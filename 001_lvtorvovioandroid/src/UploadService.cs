@@ -112,6 +112,14 @@ namespace lv.torvovio.android
             // whether each later successful upload is also saved as a SyncFile.
             syncUpload = intent.GetBooleanExtra(IntentExtraSyncUpload, false);
 
+            // A run that ended with failed uploads or a network timeout leaves the service running
+            // with its task finished, so what comes next gets a new task and notification builder.
+            if (!uploadInProgress && uploadFilesTask.Status == TaskStatus.RanToCompletion)
+            {
+                PrepareNotification();
+                uploadFilesTask = new Task<Task>(UploadFilesWrapper);
+            }
+
             switch (intent.Action)
             {
                 case IntentActionUpload:
