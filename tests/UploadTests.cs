@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Android.Content;
 using Android.Host;
 using lv.torvovio.device;
 using lv.torvovio.server;
@@ -238,7 +239,7 @@ namespace lvtorvovio.tests
 			device.Execute("tap notification 0");
 			TestPhone.Until("\"/Docs/done.txt\"");
 			device.Execute("tap fragment_list_recyclerview 0");
-			TestPhone.Until("No app on this phone can open this file");
+			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Any(i => i.Action == Intent.ActionView && i.Data.Path.EndsWith("/done.txt"))));
 			device.Execute("back");
 			device.Execute("menu action_currentDownloads");
 			TestPhone.Until("\"/Docs/done.txt\"");
