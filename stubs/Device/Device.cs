@@ -46,7 +46,7 @@ namespace lv.torvovio.device
 			if (words.Length == 0)
 				return "";
 			string said;
-			int sent = Phone.Outbox.Count;
+			int handed = Phone.Outbox.Count;
 			try
 			{
 				said = Command(words, line);
@@ -63,7 +63,7 @@ namespace lv.torvovio.device
 			{
 				said = "error: " + e + "\n";
 			}
-			said += string.Concat(Phone.Outbox.Skip(sent).Select(i => "[to another app] " + Sent(i) + "\n"));
+			said += string.Concat(Phone.Outbox.Skip(handed).Select(i => "[handed to another app] " + Sent(i) + "\n"));
 			var screen = Phone.Screen();
 			bool changed = screen != last;
 			last = screen;

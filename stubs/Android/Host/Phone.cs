@@ -25,7 +25,7 @@ namespace Android.Host
 		// Permissions granted so far (each is granted when the app asks for it).
 		public static readonly HashSet<string> Granted = new HashSet<string>();
 
-		// Intents handed to another app (a chooser, or a view intent for the device's viewer and browser: no other app is installed).
+		// Intents handed to another app (a chooser, the viewer or browser, the mail app: no other app is installed to take anything else).
 		public static readonly List<Intent> Outbox = new List<Intent>();
 
 		// The back stack, bottom first.
@@ -121,7 +121,7 @@ namespace Android.Host
 				UiThread.Post(() => Create(type, intent, result));
 			else if (result != null)
 				pending = (intent, result);
-			else if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionView)
+			else if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionView || intent.Action == Intent.ActionSendto)
 				Outbox.Add(intent);
 			else
 				throw new ActivityNotFoundException("No Activity found to handle " + intent);
@@ -157,6 +157,8 @@ namespace Android.Host
 			activity.MoveTo(4);
 			if (top != null && !top.finishing && !activity.finishing)
 				top.MoveTo(2);
+			foreach (var a in stack.Where(a => a.finishing && a != activity).ToList())
+				Destroy(a);
 		}
 
 		static void Close(Activity a)
