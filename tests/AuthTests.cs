@@ -160,7 +160,9 @@ namespace lvtorvovio.tests
 			TestPhone.Until("Wrong user name or password");
 			device.Execute("tap android:button1");
 			device.Execute("network off");
-			Assert.Contains("No internet connection", device.Execute("tap loginButton"));
+			var offline = device.Execute("tap loginButton");
+			device.Execute("network on");
+			Assert.Contains("No internet connection", offline);
 		}
 
 		[Fact]

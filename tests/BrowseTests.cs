@@ -141,8 +141,10 @@ namespace lvtorvovio.tests
 			device.Execute("menu action_refresh");
 			TestPhone.Until("snackbar_text TextView \"No internet connection\"");
 			device.Execute("tap fragment_list_recyclerview 0");
-			Assert.StartsWith("MainActivity \"Alpha\"", Phone.Screen());
-			Assert.Contains("data.bin", Phone.Screen());
+			var screen = Phone.Screen();
+			device.Execute("network on");
+			Assert.StartsWith("MainActivity \"Alpha\"", screen);
+			Assert.Contains("data.bin", screen);
 		}
 
 		[Fact]
