@@ -29,6 +29,14 @@ namespace lvtorvovio.tests
 			return true;
 		}
 
+		// A new account logged in on a new device, its empty root folder loaded.
+		static Device Account(out string user)
+		{
+			var device = TestPhone.LoggedIn(out user);
+			TestPhone.Until("There is nothing here yet");
+			return device;
+		}
+
 		static string Root(string user)
 		{
 			lock (TestServer.Store)
@@ -96,7 +104,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void TappingAnImageFetchesItIntoTheCacheAndOpensItASecondTapOpensTheCachedCopy()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var hash = Upload(Root(user), "pic.png", Png);
 			Refresh(device, "pic.png");
 			var view = Sent(device, $"tap fragment_list_recyclerview {Row("pic.png")}");
@@ -111,7 +119,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void DownloadPutsTheFileInDownloadsAndTellsWhenItIsComplete()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var bytes = Encoding.UTF8.GetBytes("notes of the day\n");
 			Upload(Root(user), "notes.txt", bytes);
 			Refresh(device, "notes.txt");
@@ -124,7 +132,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void TheFloatingButtonCreatesAFolderOrOfflineSaysSo()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			device.Execute("network off");
 			var offline = device.Execute("tap fab");
 			device.Execute("network on");
@@ -141,7 +149,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void TheShareScreenAndTheFolderChooserCreateFoldersOfflineTheShareScreenSaysItFailed()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var file = Path.Combine(Phone.DataDir, "shared.txt");
 			File.WriteAllText(file, "x");
 			device.Execute("send " + file);
@@ -172,7 +180,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void RenamingAFolderAndAFileChangesThemOnTheServerKeepsTheExtensionAndTheInstantUploadPath()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var folder = NewFolder(user, "Trips");
 			var file = Upload(Root(user), "report.v2.pdf", new byte[] { 1 });
 			PrefHelper.InstantUploadPhotoFolderHash = folder;
@@ -196,7 +204,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void DeleteTakesTheItemAwayAtOnceTheServerDeletesItWhenTheSnackbarGoesUndoPutsItBack()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var folder = NewFolder(user, "Camera");
 			var file = Upload(Root(user), "old.txt", new byte[] { 1 });
 			PrefHelper.InstantUploadPhotoFolderHash = folder;
@@ -219,7 +227,7 @@ namespace lvtorvovio.tests
 		[Fact]
 		public void ShareLinkSendsTheLinkOfAFileOrAFolder()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var folder = NewFolder(user, "Album");
 			var file = Upload(Root(user), "a.txt", new byte[] { 1 });
 			Refresh(device, "a.txt");
@@ -232,9 +240,9 @@ namespace lvtorvovio.tests
 		}
 
 		[Fact]
-		public void InLatviaPrintOpensThePartnerPageForAnImageOrAFolderWithImages()
+		public void PrintOpensThePartnerPageForAnImageOrAFolderWithImages()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var folder = NewFolder(user, "Prints");
 			Upload(folder, "in.jpg", Png);
 			var image = Upload(Root(user), "pic.png", Png);
@@ -247,29 +255,9 @@ namespace lvtorvovio.tests
 		}
 
 		[Fact]
-		public void OutsideLatviaThereIsNoPrintEntry()
-		{
-			Device device;
-			string user;
-			TestServer.Store.CountryCode = "ee";
-			try
-			{
-				device = TestPhone.LoggedIn(out user);
-			}
-			finally
-			{
-				TestServer.Store.CountryCode = "lv";
-			}
-			Upload(Root(user), "pic.png", Png);
-			Refresh(device, "pic.png");
-			Assert.True(Soon(() => PrefHelper.CountryCode == "ee"));
-			Assert.DoesNotContain("printImage", device.Execute($"tap fragment_list_recyclerview {Row("pic.png")} imageViewItemMenu"));
-		}
-
-		[Fact]
 		public void OpeningANameOutsideTheCacheDoesNothingAFileGoneFromTheServerGivesTheErrorDialogAndNoCachedCopy()
 		{
-			var device = TestPhone.LoggedIn(out var user);
+			var device = Account(out var user);
 			var outside = Upload(Root(user), "outside.txt", new byte[] { 1 });
 			var gone = Upload(Root(user), "gone.txt", new byte[] { 2 });
 			lock (TestServer.Store)
