@@ -113,8 +113,8 @@ namespace lv.torvovio.android.services
 				{
 					var uploadStatus = UploadHelper.UploadFile(this, uri, upload, file.Length(), uploadLink, null, 0, cts.Token);
 
-					// In case of client or fatal server error delete item from DB so that no repeated retries are needed
-					if (uploadStatus == UploadHelper.UploadStatus.Error || retries >= 10)
+					// Once uploaded, or in case of client or fatal server error, delete item from DB so that no repeated retries are needed
+					if (uploadStatus == UploadHelper.UploadStatus.Ok || uploadStatus == UploadHelper.UploadStatus.Error || retries >= 10)
 					{
 						file.Delete();
 						db.DeleteItem<lv.torvovio.shared.models.AutoUploadItem>(item.ID);
