@@ -176,7 +176,8 @@ namespace lv.torvovio.server
 			{
 				lock (store)
 				{
-					var folder = Own(Session(c), Q(c, "hash"));
+					// A deleted folder's keys are still given; the upload then says folder_deleted.
+					var folder = store.Folders.Find(f => f.Hash == Q(c, "hash") && f.Owner == Session(c)?.Name);
 					return folder == null ? Results.Text(IncorrectHash) : Json(new { AddFileKey = folder.AddKey, DeleteKey = folder.DeleteKey });
 				}
 			});
