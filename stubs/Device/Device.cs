@@ -45,6 +45,7 @@ namespace lv.torvovio.device
 			if (words.Length == 0)
 				return "";
 			string said;
+			int handed = Phone.Outbox.Count;
 			try
 			{
 				said = Command(words, line);
@@ -61,6 +62,8 @@ namespace lv.torvovio.device
 			{
 				said = "error: " + e + "\n";
 			}
+			// What the app handed to another app (a view intent, a chooser) is said.
+			said += string.Concat(Phone.Outbox.Skip(handed).Select(i => "[to another app] " + i + "\n"));
 			var screen = Phone.Screen();
 			bool changed = screen != last;
 			last = screen;
