@@ -373,6 +373,7 @@ namespace lv.torvovio.android
                                     {
                                         return UploadStatus.FolderDeleted;
                                     }
+                                    return UploadStatus.Error;
                                 }
                                 else if (resp["FileHash"] == null)
                                 {
