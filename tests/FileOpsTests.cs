@@ -19,16 +19,6 @@ namespace lvtorvovio.tests
 	{
 		static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
 
-		// Runs the app until the condition, which the app's background work may bring about, holds.
-		static bool Soon(Func<bool> condition, int timeoutMs = 10000)
-		{
-			var until = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-			while (!UiThread.WaitUntil(condition, 50))
-				if (DateTime.UtcNow > until)
-					return false;
-			return true;
-		}
-
 		// A new account logged in on a new device, its empty root folder loaded.
 		static Device Account(out string user)
 		{
@@ -91,7 +81,7 @@ namespace lvtorvovio.tests
 		{
 			var before = Phone.Outbox.Count;
 			device.Execute(command);
-			Assert.True(Soon(() => Phone.Outbox.Count > before), "nothing sent\n" + Phone.Screen());
+			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Count > before), "nothing sent\n" + Phone.Screen());
 			return Phone.Outbox.Last();
 		}
 
@@ -124,7 +114,7 @@ namespace lvtorvovio.tests
 			Upload(Root(user), "notes.txt", bytes);
 			Refresh(device, "notes.txt");
 			ItemMenu(device, "notes.txt", "download");
-			Assert.True(Soon(() => Phone.Notifications.Any(n => n.ToString().StartsWith("notes.txt: Download complete"))));
+			Assert.True(UiThread.WaitUntil(() => Phone.Notifications.Any(n => n.ToString().StartsWith("notes.txt: Download complete"))));
 			var downloads = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).AbsolutePath;
 			Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(downloads, "notes.txt")));
 		}
@@ -158,7 +148,7 @@ namespace lvtorvovio.tests
 			device.Execute("network off");
 			device.Execute("type create_folder_edit_text Nowhere");
 			device.Execute("tap create_folder_button");
-			var failed = Soon(() => Phone.Screen().Contains("\"Folder Nowhere could not be created\""));
+			var failed = UiThread.WaitUntil(() => Phone.Screen().Contains("\"Folder Nowhere could not be created\""));
 			device.Execute("network on");
 			Assert.True(failed);
 			device.Execute("tap fab");
@@ -220,7 +210,7 @@ namespace lvtorvovio.tests
 			ItemMenu(device, "old.txt", "delete");
 			Assert.DoesNotContain("\"old.txt\"", device.Execute("tap android:button1"));
 			Assert.True(OnServer(file));
-			Assert.True(Soon(() => !OnServer(file), 8000));
+			Assert.True(UiThread.WaitUntil(() => !OnServer(file), 8000));
 			Assert.True(OnServer(folder));
 		}
 
@@ -247,7 +237,7 @@ namespace lvtorvovio.tests
 			Upload(folder, "in.jpg", Png);
 			var image = Upload(Root(user), "pic.png", Png);
 			Refresh(device, "pic.png");
-			Assert.True(Soon(() => PrefHelper.CountryCode == "lv"));
+			Assert.True(UiThread.WaitUntil(() => PrefHelper.CountryCode == "lv"));
 			device.Execute($"tap fragment_list_recyclerview {Row("pic.png")} imageViewItemMenu");
 			Assert.Equal($"https://torvovio.lv/u/{Root(user)}?mpofh={image}&mobile_printing_order", Sent(device, "tap printImage").Data.ToString());
 			device.Execute($"tap fragment_list_recyclerview {Row("Prints")} imageViewItemMenu");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using Android.Host;
 using lv.torvovio.device;
 using lv.torvovio.shared;
@@ -33,9 +34,9 @@ namespace lvtorvovio.tests
 		/// <summary>A new account on the server, logged in on a new device through the log-in screen; the device on the main screen.</summary>
 		public static Device LoggedIn(out string name, string password = "secret1")
 		{
-			name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			var user = name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			_ = TestServer.Url;
-			AuthController.AttemtRegisterAsync(password, name + "@example.com").Wait();
+			Task.Run(() => AuthController.AttemtRegisterAsync(password, user + "@example.com")).Wait();
 			var device = Start();
 			device.Execute("tap firstLoginButton");
 			device.Execute("type loginUsername " + name);

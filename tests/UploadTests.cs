@@ -25,13 +25,7 @@ namespace lvtorvovio.tests
 			return path;
 		}
 
-		// Runs the app until the condition holds (checked every 100 ms: uploads change no screen).
-		static void Until(Func<bool> condition)
-		{
-			var end = DateTime.UtcNow.AddSeconds(30);
-			while (!UiThread.WaitUntil(condition, 100))
-				Assert.True(DateTime.UtcNow < end, Phone.Screen() + Notes());
-		}
+		static void Until(Func<bool> condition) => Assert.True(UiThread.WaitUntil(condition, 30000), Phone.Screen() + Notes());
 
 		static string Notes() => string.Join("\n", Phone.Notifications);
 

@@ -91,10 +91,12 @@ namespace Android.Host
 				Idle();
 				if (condition())
 					return true;
-				var action = Next(true, until);
-				if (action == null)
+				// Work of other threads (the server's answers, files, notifications) is looked at again every 50 ms.
+				var action = Next(true, DateTime.UtcNow.AddMilliseconds(50) < until ? DateTime.UtcNow.AddMilliseconds(50) : until);
+				if (action != null)
+					action();
+				else if (DateTime.UtcNow >= until)
 					return condition();
-				action();
 			}
 		}
 
