@@ -54,7 +54,7 @@ namespace Android.Host
 			StartActivity(new Intent(application, main).SetAction("android.intent.action.MAIN").AddFlags(ActivityFlags.NewTask));
 		}
 
-		// Ends the app (its activities and services are destroyed) and forgets the device's state.
+		// Ends the app (its activities are destroyed) and forgets the device's state.
 		public static void Stop()
 		{
 			UiThread.Enter();

@@ -80,16 +80,10 @@ namespace Android.App
 		}
 
 		// The device forgets its services when the app ends.
-		// The app ends: its running services are destroyed.
 		internal static void Clear()
 		{
-			List<Service> services;
 			lock (running)
-			{
-				services = running.Values.ToList();
 				running.Clear();
-			}
-			services.ForEach(s => s.OnDestroy());
 		}
 	}
 
