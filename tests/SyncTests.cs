@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Android.Content;
 using Android.Host;
 using lv.torvovio.android;
 using lv.torvovio.device;
@@ -16,13 +17,7 @@ namespace lvtorvovio.tests
 	{
 		static string Sd(string path) => Path.Combine(Phone.DataDir, "sdcard", path);
 
-		/// <summary>Runs the UI thread until the condition holds; it may come true off the UI thread (watchers, uploads).</summary>
-		static void Until(Func<bool> condition, string what)
-		{
-			for (var end = DateTime.UtcNow.AddSeconds(15); !condition() && DateTime.UtcNow < end;)
-				UiThread.Wait(50);
-			Assert.True(condition(), "never: " + what + "\n" + Phone.Screen());
-		}
+		static void Until(Func<bool> condition, string what) => Assert.True(UiThread.WaitUntil(condition, 15000), "never: " + what + "\n" + Phone.Screen());
 
 		static RemoteFolder Remote(string name, string parent)
 		{
@@ -73,6 +68,9 @@ namespace lvtorvovio.tests
 		static Device SyncedDocs(out RemoteFolder docs)
 		{
 			var device = TestPhone.LoggedIn(out _);
+			// FolderSyncService.Running outlives the last test's phone in this process, so MainActivity may not have started
+			// the service as it does in a new process; started here, it does not watch each folder twice.
+			Phone.Foreground.StartService(new Intent(Phone.Foreground, typeof(FolderSyncService)));
 			Directory.CreateDirectory(Sd("Docs/Sub"));
 			File.WriteAllText(Sd("Docs/a.txt"), "hello\n");
 			File.WriteAllText(Sd("Docs/Sub/b.txt"), "world\n");
