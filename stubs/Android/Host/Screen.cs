@@ -151,10 +151,12 @@ namespace Android.Host
 		}
 
 		// The Java side of a binding calls its Java method `name`: on the foreground activity if it has it, else on the
-		// newest object that does; through the C# method registered for it. Java objects go as their handles.
+		// newest object that does; through the C# method registered for it. Java objects go as their handles; a method
+		// with that many arguments first, else one with more, the arguments not given going as null.
 		public static void CallJava(string name, params object[] args)
 		{
 			UiThread.Enter();
+			foreach (bool more in new[] { false, true })
 			foreach (var target in Java.Lang.Object.Peers().Prepend(Foreground).Where(o => o != null))
 				foreach (var type in Ancestors(target.GetType()))
 					foreach (var member in type.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
@@ -165,9 +167,11 @@ namespace Android.Host
 						var parts = register.Connector.Split(':');
 						var owner = parts.Length > 1 ? FindType(parts[1].Split(',')[0].Replace('/', '+')) : type;
 						var handler = (Delegate)owner.GetMethod(parts[0], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
-						if (handler.Method.GetParameters().Length != args.Length + 2)
+						int missing = handler.Method.GetParameters().Length - args.Length - 2;
+						if (more ? missing <= 0 : missing != 0)
 							continue;
-						handler.DynamicInvoke(new object[] { IntPtr.Zero, target.Handle }.Concat(args.Select(a => a is IJavaObject j ? j.Handle : a ?? IntPtr.Zero)).ToArray());
+						handler.DynamicInvoke(new object[] { IntPtr.Zero, target.Handle }.Concat(args.Select(a => a is IJavaObject j ? j.Handle : a ?? IntPtr.Zero))
+							.Concat(Enumerable.Repeat((object)IntPtr.Zero, missing)).ToArray());
 						UiThread.Idle();
 						return;
 					}
