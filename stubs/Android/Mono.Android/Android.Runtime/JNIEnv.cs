@@ -1,6 +1,8 @@
 // Stands in for Mono.Android's Android.Runtime.JNIEnv: no Java VM, so a call returns the default of its type
-// and a call returning a Java object returns a fresh handle.
+// and a call returning a Java object returns a fresh handle; a void call to a Java method that a stand-in here does
+// (JavaMethods) runs it.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 namespace Android.Runtime
@@ -20,7 +22,30 @@ namespace Android.Runtime
 			return cachedJniClassHandle;
 		}
 
-		public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => NewHandle();
+		// The Java methods of outside libraries that a stand-in here does, by name and signature: (this, arguments).
+		static readonly Dictionary<string, Action<IntPtr, JValue[]>> JavaMethods = new Dictionary<string, Action<IntPtr, JValue[]>>
+		{
+			["addSlide(Landroid/support/v4/app/Fragment;)V"] = Host.AppIntro.AddSlide,
+		};
+
+		static readonly Dictionary<IntPtr, Action<IntPtr, JValue[]>> methods = new Dictionary<IntPtr, Action<IntPtr, JValue[]>>();
+
+		public static IntPtr GetMethodID(IntPtr kls, string name, string signature)
+		{
+			var id = NewHandle();
+			if (JavaMethods.TryGetValue(name + signature, out var method))
+				lock (methods)
+					methods[id] = method;
+			return id;
+		}
+
+		static void CallJava(IntPtr jobject, IntPtr jmethod, JValue[] parms)
+		{
+			Action<IntPtr, JValue[]> method;
+			lock (methods)
+				methods.TryGetValue(jmethod, out method);
+			method?.Invoke(jobject, parms);
+		}
 
 		public static IntPtr GetFieldID(IntPtr kls, string name, string signature) => NewHandle();
 
@@ -56,9 +81,7 @@ namespace Android.Runtime
 		{
 		}
 
-		public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms)
-		{
-		}
+		public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms);
 
 		public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
 
@@ -66,9 +89,7 @@ namespace Android.Runtime
 
 		public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => NewHandle();
 
-		public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms)
-		{
-		}
+		public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms);
 
 		public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
 
@@ -136,6 +157,8 @@ namespace Android.Runtime
 		public JValue(IntPtr value) => this.value = (long)value;
 
 		public JValue(IJavaObject value) => this.value = (long)(value == null ? IntPtr.Zero : value.Handle);
+
+		internal IntPtr Handle => new IntPtr(value);
 	}
 
 	public interface IJavaObject : IDisposable
