@@ -38,13 +38,15 @@ namespace lv.torvovio.device
 				Execute("quit");
 		}
 
-		// Runs one command; returns what it says (a list, an error) and the screen if it changed ("screen" always shows it).
+		// Runs one command; returns what it says (a list, an error, what the app handed to another app) and the screen if it
+		// changed ("screen" always shows it).
 		public string Execute(string line)
 		{
 			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0)
 				return "";
 			string said;
+			int handed = Phone.Outbox.Count;
 			try
 			{
 				said = Command(words, line);
@@ -61,6 +63,7 @@ namespace lv.torvovio.device
 			{
 				said = "error: " + e + "\n";
 			}
+			said += string.Concat(Phone.Outbox.Skip(handed).Select(i => "[to another app] " + i + "\n"));
 			var screen = Phone.Screen();
 			bool changed = screen != last;
 			last = screen;
