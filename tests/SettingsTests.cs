@@ -146,6 +146,7 @@ namespace lvtorvovio.tests
 			device.Execute("network off");
 			device.Execute("tap nav_preferences");
 			TestPhone.Until("Used: 3.00 MB / 1.00 GB");
+			device.Execute("network wifi");
 
 			Phone.Outbox.Clear();
 			device.Execute("tap pref_storage");
