@@ -19,6 +19,8 @@ namespace lvtorvovio.tests
 		public static Device Start(string dataDir = null)
 		{
 			_ = TestServer.Url;
+			// The last app's background requests end first, as the end of its process would end them on a phone.
+			UiThread.WaitUntil(() => TestServer.Quiet(100), 10000);
 			return new Device(Assembly.Load("lvtorvovio.android"), dataDir ?? NewDir()) { SettleMs = 0 };
 		}
 

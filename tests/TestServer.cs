@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Diagnostics.Metrics;
 using System.Linq;
+using System.Threading;
 using lv.torvovio.server;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -13,8 +15,19 @@ namespace lvtorvovio.tests
 	/// </summary>
 	public static class TestServer
 	{
+		static int active;
+
 		static readonly Lazy<WebApplication> app = new Lazy<WebApplication>(() =>
 		{
+			// The requests under way, as ASP.NET Core's hosting meter counts them.
+			var listener = new MeterListener();
+			listener.InstrumentPublished = (instrument, l) =>
+			{
+				if (instrument.Meter.Name == "Microsoft.AspNetCore.Hosting" && instrument.Name == "http.server.active_requests")
+					l.EnableMeasurementEvents(instrument);
+			};
+			listener.SetMeasurementEventCallback<long>((instrument, value, tags, state) => Interlocked.Add(ref active, (int)value));
+			listener.Start();
 			var dir = Path.Combine(Path.GetTempPath(), "lvtorvovio-server-" + Guid.NewGuid().ToString("N"));
 			var server = Server.Start("http://127.0.0.1:0", dir);
 			Environment.SetEnvironmentVariable("LVTORVOVIO_SERVER", server.Urls.First());
@@ -28,5 +41,14 @@ namespace lvtorvovio.tests
 		public static Store Store => app.Value.Services.GetRequiredService<Store>();
 
 		public static string DataDir => Store.DataDir;
+
+		/// <summary>True once no request has been under way for the given time.</summary>
+		public static bool Quiet(int ms)
+		{
+			for (var since = Environment.TickCount64; Environment.TickCount64 - since < ms; Thread.Sleep(10))
+				if (Volatile.Read(ref active) > 0)
+					return false;
+			return true;
+		}
 	}
 }

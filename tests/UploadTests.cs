@@ -71,6 +71,7 @@ namespace lvtorvovio.tests
 			device.Execute("menu action_refresh");
 			Open(device, "Docs");
 			TestPhone.Until("MainActivity \"Docs\"");
+			TestPhone.Until("There is nothing here yet");
 			return device;
 		}
 
@@ -152,7 +153,7 @@ namespace lvtorvovio.tests
 			lock (s)
 				s.Files.Add(new RemoteFile { Hash = Store.NewId(), Name = "huge", Folder = s.Accounts.Find(a => a.Name == user).RootHash, Size = s.QuotaMb * 1048576L });
 			Pick(device, OnPhone("over.txt"));
-			Until(() => Notes().Contains("File too big to sync") && Phone.Screen().Contains("Upload failed"));
+			Until(() => Notes().Contains("File too big to sync") && Notes().Contains("Upload completed") && Phone.Screen().Contains("Upload failed"));
 			Pick(device, Path.Combine(Phone.DataDir, "sdcard", "gone.txt"));
 			TestPhone.Until("gone.txt was not found");
 			lock (s)
@@ -217,7 +218,7 @@ namespace lvtorvovio.tests
 			{
 				Monitor.Exit(TestServer.Store);
 			}
-			Until(() => Notes() == "Waiting for a network connection: 1/2 file (Retry)");
+			Until(() => Notes() == "Waiting for a network connection: 0/2 files (Retry)");
 			device.Execute("network on");
 			device.Execute("tap notification 0 Retry");
 			Until(() => Notes() == "Upload completed: 2/2 files | after.txt | before.txt");

@@ -16,7 +16,7 @@ namespace Android.Host
 	public static partial class Phone
 	{
 		// The device's HTTP (cookies only as the app sets them), for the download manager and Java's HttpURLConnection.
-		internal static readonly HttpClient Http = new HttpClient(new HttpClientHandler { UseCookies = false }) { Timeout = Timeout.InfiniteTimeSpan };
+		internal static readonly HttpClient Http = new HttpClient(new HttpClientHandler { UseCookies = false, Proxy = ConnectivityManager.Proxy }) { Timeout = Timeout.InfiniteTimeSpan };
 
 		internal static Type ResolveActivity(Intent intent) => Resolve(intent);
 

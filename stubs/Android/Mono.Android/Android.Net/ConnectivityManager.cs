@@ -10,10 +10,9 @@ namespace Android.Net
 	{
 		internal const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
 
-		static readonly IWebProxy online = HttpClient.DefaultProxy;
 		static ConnectivityType? network = ConnectivityType.Wifi;
 
-		// Wi-Fi or mobile, null when off: then no request reaches a server (they go to a proxy that isn't there).
+		// Wi-Fi or mobile, null when off: then no new request reaches a server (they go to a proxy that isn't there).
 		internal static ConnectivityType? Network
 		{
 			get => network;
@@ -21,9 +20,21 @@ namespace Android.Net
 			{
 				network = value;
 #pragma warning disable SYSLIB0014
-				WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = value == null ? new WebProxy("http://127.0.0.1:9") : online;
+				WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = Proxy;
 #pragma warning restore SYSLIB0014
 			}
+		}
+
+		// Asked at each request, so a client made while the network was on (or off) follows it.
+		internal static readonly IWebProxy Proxy = new NetworkProxy();
+
+		class NetworkProxy : IWebProxy
+		{
+			public ICredentials Credentials { get; set; }
+
+			public System.Uri GetProxy(System.Uri destination) => new System.Uri("http://127.0.0.1:9");
+
+			public bool IsBypassed(System.Uri host) => network != null;
 		}
 
 		internal ConnectivityManager()
