@@ -16,6 +16,7 @@ namespace lvtorvovio.tests
 	public static class TestServer
 	{
 		static int active;
+		static long changed;
 
 		static readonly Lazy<WebApplication> app = new Lazy<WebApplication>(() =>
 		{
@@ -26,7 +27,11 @@ namespace lvtorvovio.tests
 				if (instrument.Meter.Name == "Microsoft.AspNetCore.Hosting" && instrument.Name == "http.server.active_requests")
 					l.EnableMeasurementEvents(instrument);
 			};
-			listener.SetMeasurementEventCallback<long>((instrument, value, tags, state) => Interlocked.Add(ref active, (int)value));
+			listener.SetMeasurementEventCallback<long>((instrument, value, tags, state) =>
+			{
+				Interlocked.Add(ref active, (int)value);
+				Volatile.Write(ref changed, Environment.TickCount64);
+			});
 			listener.Start();
 			var dir = Path.Combine(Path.GetTempPath(), "lvtorvovio-server-" + Guid.NewGuid().ToString("N"));
 			var server = Server.Start("http://127.0.0.1:0", dir);
@@ -43,12 +48,6 @@ namespace lvtorvovio.tests
 		public static string DataDir => Store.DataDir;
 
 		/// <summary>True once no request has been under way for the given time.</summary>
-		public static bool Quiet(int ms)
-		{
-			for (var since = Environment.TickCount64; Environment.TickCount64 - since < ms; Thread.Sleep(10))
-				if (Volatile.Read(ref active) > 0)
-					return false;
-			return true;
-		}
+		public static bool Quiet(int ms) => Volatile.Read(ref active) == 0 && Environment.TickCount64 - Volatile.Read(ref changed) >= ms;
 	}
 }

@@ -10,23 +10,18 @@ namespace Android.Net
 	{
 		internal const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
 
-		static ConnectivityType? network = ConnectivityType.Wifi;
-
-		// Wi-Fi or mobile, null when off: then no new request reaches a server (they go to a proxy that isn't there).
-		internal static ConnectivityType? Network
-		{
-			get => network;
-			set
-			{
-				network = value;
-#pragma warning disable SYSLIB0014
-				WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = Proxy;
-#pragma warning restore SYSLIB0014
-			}
-		}
-
 		// Asked at each request, so a client made while the network was on (or off) follows it.
 		internal static readonly IWebProxy Proxy = new NetworkProxy();
+
+		static ConnectivityManager()
+		{
+#pragma warning disable SYSLIB0014
+			WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = Proxy;
+#pragma warning restore SYSLIB0014
+		}
+
+		// Wi-Fi or mobile, null when off: then no new request reaches a server (they go to a proxy that isn't there).
+		internal static ConnectivityType? Network { get; set; } = ConnectivityType.Wifi;
 
 		class NetworkProxy : IWebProxy
 		{
@@ -34,7 +29,7 @@ namespace Android.Net
 
 			public System.Uri GetProxy(System.Uri destination) => new System.Uri("http://127.0.0.1:9");
 
-			public bool IsBypassed(System.Uri host) => network != null;
+			public bool IsBypassed(System.Uri host) => Network != null;
 		}
 
 		internal ConnectivityManager()
