@@ -172,6 +172,11 @@ namespace lvtorvovio.tests
 			device.Execute("tap fragment_list_recyclerview 0");
 			Assert.Equal(new[] { "Movie.mp4", "report.pdf", "photo.png", "notes.txt", "Alpha" }, Names());
 			Assert.Matches("CheckBox \"Size\" \\[x\\]", device.Execute("menu action_orderby"));
+			device.Execute("back");
+			device.Execute("type search_src_text zzz");
+			Assert.Empty(Names());
+			device.Execute("type search_src_text");
+			Assert.Equal(new[] { "Movie.mp4", "report.pdf", "photo.png", "notes.txt", "Alpha" }, Names());
 		}
 
 		[Fact]

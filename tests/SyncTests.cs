@@ -139,11 +139,13 @@ namespace lvtorvovio.tests
 			device.Execute("network wifi");
 			UiThread.Wait(1000);
 			Assert.Null(RemoteFile("m.txt", docs.Hash));
+			var sent = new[] { a.Uploaded, RemoteFile("n.txt", docs.Hash).Uploaded };
 			device.Execute("tap nav_preferences");
 			device.Execute("tap pref_sync_now");
 			TestPhone.Until("Sync started");
 			TestPhone.Until("Sync finished");
 			Until(() => RemoteFile("m.txt", docs.Hash) != null, "synced now");
+			Assert.Equal(sent, new[] { a.Uploaded, RemoteFile("n.txt", docs.Hash).Uploaded });
 		}
 
 		[Fact]
@@ -157,6 +159,13 @@ namespace lvtorvovio.tests
 			File.WriteAllText(Sd("Docs/late.txt"), "late\n");
 			UiThread.Wait(1000);
 			Assert.Null(RemoteFile("late.txt", docs.Hash));
+
+			RowMenu(device, "Docs", "itemMenu_syncFolder");
+			Until(() => RemoteFile("late.txt", docs.Hash) != null && Rows<SyncFile>(f => f.Path).Length == 3, "on again");
+			var sub = Remote("Sub", docs.Hash).Hash;
+			lock (TestServer.Store)
+				Assert.Equal(new[] { 2, 1 }, new[] { docs.Hash, sub }.Select(h => TestServer.Store.Files.Count(f => f.Folder == h)));
+			Assert.Contains(RemoteFile("b.txt", sub).Hash, Rows<SyncFile>(f => f.FileHash));
 		}
 
 		[Fact]

@@ -271,11 +271,11 @@ namespace lv.torvovio.android
                         continue;
                     }
 
-                    // LastModified is in milliseconds since 1970-01-01; for example, 86400000
-                    // gives 1970-01-02 00:00:00 before ToUniversalTime. The result must equal the
-                    // stored LastSyncTime exactly, or the file is sent for modification.
-                    var lastmod = new DateTime(1970, 1, 1, 0, 0, 0).AddMilliseconds(localFile.LastModified()).ToUniversalTime();
-                    if (lastmod != syncedFile.LastSyncTime)
+                    // LastModified is in milliseconds since 1970-01-01 UTC; for example, 86400000
+                    // gives 1970-01-02 00:00:00 UTC. A file changed after the stored LastSyncTime
+                    // is sent for modification.
+                    var lastmod = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(localFile.LastModified()).ToUniversalTime();
+                    if (lastmod > syncedFile.LastSyncTime)
                     {
                         await Modify(syncedFile.Path, folder.FolderHash);
                     }
@@ -431,7 +431,11 @@ namespace lv.torvovio.android
                 // CanUploadNow is not met.
                 if (file == null) return;
                 if (!CanUploadNow) return;
-                await UploadHelper.ModifyFile(Android.Net.Uri.Parse(file.Path), file.FileHash, folderHash);
+                if (await UploadHelper.ModifyFile(Android.Net.Uri.Parse(file.Path), file.FileHash, folderHash) == UploadHelper.UploadStatus.Ok)
+                {
+                    file.LastSyncTime = DateTime.UtcNow;
+                    conn.SaveItem(file);
+                }
             }
         }
 

@@ -596,9 +596,8 @@ namespace lv.torvovio.android
             {
                 if (!itemList.Contains(newItems[i]))
                 {
-                    // With a header, an addition found at newItems index 0 goes to position 1,
-                    // which is just after the header. Add shifts any other index by one again.
-                    Add((showHeader && i == 0) ? 1 : i, newItems[i]);
+                    // newItems holds no header; Add shifts the index past the header itself.
+                    Add(i, newItems[i]);
                 }
             }
         }

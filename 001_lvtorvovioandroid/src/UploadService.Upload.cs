@@ -129,6 +129,8 @@ namespace lv.torvovio.android
                     continue;
                 }
 
+                // A folder that was on the server already keeps the files it holds under the same name.
+                var remoteFiles = existed ? await folder.GetChildrenAsync(PrefHelper.PHPSessionId) : new List<Item>();
                 foreach (var file in await directory.ListFilesAsync() ?? new Java.IO.File[0])
                 {
                     if (file.IsDirectory)
@@ -138,6 +140,15 @@ namespace lv.torvovio.android
                     }
 
                     Uri uri = Uri.FromFile(file);
+                    Item remote = remoteFiles.Find(r => r is File && r.Name == file.Name);
+                    if (remote != null)
+                    {
+                        using (DatabaseConnection dbCon = new DatabaseConnection())
+                        {
+                            dbCon.SaveItem(new SyncFile { Path = uri.Path, FolderHash = folder.Hash, FileHash = remote.Hash, LastSyncTime = DateTime.UtcNow });
+                        }
+                        continue;
+                    }
                     UploadingFile item = GetFileFromUri(uri, folder.Hash);
                     uploadQueue.Enqueue(new QueueItem(uri, item));
                     FileEnqueued?.Invoke(this, item);
