@@ -128,7 +128,7 @@ namespace lvtorvovio.tests
 			CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("lv-LV");
 			try
 			{
-				TestPhone.LoggedIn(out var name);
+				var device = TestPhone.LoggedIn(out var name);
 				string Token()
 				{
 					lock (TestServer.Store)
@@ -139,7 +139,7 @@ namespace lvtorvovio.tests
 				Assert.Equal(File.ReadAllText(Path.Combine(Phone.DataDir, "instance-id")), first);
 				Assert.Contains("/topics/global-lv", Phone.Topics);
 
-				Phone.RefreshToken();
+				device.Execute("token");
 
 				WaitUntil(() => Token() != first);
 				Assert.Equal(File.ReadAllText(Path.Combine(Phone.DataDir, "instance-id")), Token());

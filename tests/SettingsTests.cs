@@ -42,12 +42,20 @@ namespace lvtorvovio.tests
 
 			device.Execute("tap android:list 2 switchWidget");
 			TestPhone.Until("Instant upload is on");
-			device.Execute("java onShowcaseViewDidHide");
-			device.Execute("java onShowcaseViewDidHide");
+			Assert.Contains("[showcase]\n  - TextView \"Choose this folder\"", TestPhone.Until("[showcase]"));
+			Assert.Contains("\"New folder\"", device.Execute("tap OK"));
+			Assert.DoesNotContain("[showcase]", device.Execute("tap OK"));
+			Assert.DoesNotContain("choose_folder_fab_toolbar_edit_text", Phone.Screen());
+			Assert.Contains("choose_folder_fab_toolbar_edit_text", device.Execute("tap choose_folder_fab"));
+			var closed = device.Execute("back");
+			Assert.DoesNotContain("choose_folder_fab_toolbar", closed);
+			Assert.Contains("choose_folder_fab FloatingActionButton", closed);
 			device.Execute("tap choose_folder_fab");
 			device.Execute("type choose_folder_fab_toolbar_edit_text Camera");
 			device.Execute("tap choose_folder_fab_toolbar_button");
 			TestPhone.Until("textViewItemName TextView \"Camera\"");
+			device.Execute("tap choose_folder_fab");
+			Assert.DoesNotContain("choose_folder_fab_toolbar", device.Execute("tap fragment_list_recyclerview 0"));
 			device.Execute("tap fragment_list_recyclerview 0");
 			TestPhone.Until("acf_header_title_folder TextView \"/Camera\"");
 			device.Execute("menu m_choose_folder_confirm");
@@ -104,6 +112,20 @@ namespace lvtorvovio.tests
 		}
 
 		[Fact]
+		public void WithWhatsAppInstalledItsEntryOpensTheScreenThatSyncsItsMediaFolder()
+		{
+			var device = TestPhone.LoggedIn(out var name);
+			var media = Path.Combine(Phone.DataDir, "sdcard", "WhatsApp", "Media");
+			Directory.CreateDirectory(media);
+			File.WriteAllText(Path.Combine(media, "w.jpg"), "w");
+			device.Execute("install com.whatsapp");
+			device.Execute("tap nav_preferences");
+			Assert.Contains("syncWhatsappButton Button \"Sync WhatsApp\"", device.Execute("tap pref_sync_whatsapp"));
+			device.Execute("tap syncWhatsappButton");
+			Assert.True(UiThread.WaitUntil(() => ServerHas(s => s.Files.Any(f => f.Name == "w.jpg" && s.Folders.Any(d => d.Hash == f.Folder && d.Name == "Media" && d.Owner == name))), 10000));
+		}
+
+		[Fact]
 		public void SavePhotosSwitchClearCacheAndLogOut()
 		{
 			var device = Settings(out _);
@@ -115,6 +137,8 @@ namespace lvtorvovio.tests
 			var cache = Path.Combine(Phone.DataDir, "sdcard/Android/data/lv.torvovio.android/cache");
 			Directory.CreateDirectory(cache);
 			File.WriteAllText(Path.Combine(cache, "thumb.jpg"), "x");
+			Directory.CreateDirectory(Path.Combine(cache, "a"));
+			File.WriteAllText(Path.Combine(cache, "a/x"), "x");
 			var thumbnails = ((CacheApplication)Android.App.Application.Context).ThumbnailCache;
 			thumbnails.Put("hash", new Java.Lang.Object());
 			Assert.Contains("Cache cleared", device.Execute("tap pref_clear_cache"));
@@ -160,12 +184,14 @@ namespace lvtorvovio.tests
 			_ = TestServer.Url;
 			System.Threading.Tasks.Task.Run(() => AuthController.AttemtRegisterAsync("secret1", name + "@example.com")).Wait();
 			var device = TestPhone.Start();
+			device.Execute("install com.whatsapp");
 			device.Execute("tap firstLoginButton");
 			device.Execute("type loginUsername " + name);
 			device.Execute("type loginPassword secret1");
 			device.Execute("tap loginButton");
 
 			Assert.Contains("titleIntroSlide1 TextView \"Sync your folders\"", TestPhone.Until("SyncTutorialActivity"));
+			Assert.Contains("titleIntroSlide1 TextView \"Keep your WhatsApp media\"", device.Execute("java onNextPressed"));
 			device.Execute("java onSkipPressed");
 			TestPhone.Until("fab FloatingActionButton");
 			var data = Phone.DataDir;

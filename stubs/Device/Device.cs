@@ -10,7 +10,7 @@ namespace lv.torvovio.device
 	public class Device
 	{
 		const string Commands = "screen, tap ID, tap LISTID N [ID], type ID TEXT, menu, menu ID, back, up, answer PATH... | cancel, send PATH..., " +
-			"notifications, tap notification N [ACTION], push KEY=VALUE..., network on|wifi|mobile|off, broadcast ACTION [PATH], java NAME, wait [MS], quit";
+			"notifications, tap notification N [ACTION], push KEY=VALUE..., token, network on|wifi|mobile|off, broadcast ACTION [PATH], install PACKAGE, java NAME, wait [MS], quit";
 
 		string last;
 
@@ -118,11 +118,17 @@ namespace lv.torvovio.device
 				case "push":
 					Phone.Push(Pairs(w.Skip(1)));
 					break;
+				case "token":
+					Phone.RefreshToken();
+					break;
 				case "network":
 					Phone.Network = Need(1);
 					break;
 				case "broadcast":
 					Phone.Broadcast(Need(1), Arg(2) == null ? null : Path.GetFullPath(Arg(2)));
+					break;
+				case "install":
+					Phone.Install(Need(1));
 					break;
 				case "java":
 					Phone.CallJava(Need(1));

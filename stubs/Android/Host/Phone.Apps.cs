@@ -1,5 +1,6 @@
-// Part of the device: the file picker and the camera, answering what the app asked them for.
+// Part of the device: the other apps installed on it, and the file picker and the camera, answering what the app asked them for.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.App;
@@ -11,6 +12,18 @@ namespace Android.Host
 {
 	public static partial class Phone
 	{
+		static string PackagesFile => Path.Combine(DataDir, "packages");
+
+		// The packages of the other apps installed on the device.
+		public static IReadOnlyList<string> Packages => File.Exists(PackagesFile) ? File.ReadAllLines(PackagesFile) : new string[0];
+
+		// Installs another app by its package name (kept in the device's data folder for later starts).
+		public static void Install(string package)
+		{
+			if (!Packages.Contains(package))
+				File.AppendAllLines(PackagesFile, new[] { package });
+		}
+
 		// The camera writes the image at that path to the output the app gave it; the file picker returns the files (one as
 		// Data, several as ClipData).
 		public static void Answer(params string[] paths)

@@ -156,8 +156,16 @@ namespace Android.Host
 		public static void CallJava(string name, params object[] args)
 		{
 			UiThread.Enter();
+			if (!CallJava(Java.Lang.Object.Peers().Prepend(Foreground), name, args))
+				throw new InvalidOperationException("No object has the Java method " + name);
+			UiThread.Idle();
+		}
+
+		// The first of the targets that has the Java method gets the call.
+		internal static bool CallJava(IEnumerable<Java.Lang.Object> targets, string name, params object[] args)
+		{
 			foreach (bool more in new[] { false, true })
-			foreach (var target in Java.Lang.Object.Peers().Prepend(Foreground).Where(o => o != null))
+			foreach (var target in targets.Where(o => o != null))
 				foreach (var type in Ancestors(target.GetType()))
 					foreach (var member in type.GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 					{
@@ -172,10 +180,9 @@ namespace Android.Host
 							continue;
 						handler.DynamicInvoke(new object[] { IntPtr.Zero, target.Handle }.Concat(args.Select(a => a is IJavaObject j ? j.Handle : a ?? IntPtr.Zero))
 							.Concat(Enumerable.Repeat((object)IntPtr.Zero, missing)).ToArray());
-						UiThread.Idle();
-						return;
+						return true;
 					}
-			throw new InvalidOperationException("No object has the Java method " + name);
+			return false;
 		}
 
 		static IEnumerable<Type> Ancestors(Type type)

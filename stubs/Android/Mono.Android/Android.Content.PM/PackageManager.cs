@@ -1,6 +1,8 @@
-// Stands in for Mono.Android's Android.Content.PM.PackageManager, PackageInfo and ApplicationInfo: the app is the device's only package.
+// Stands in for Mono.Android's Android.Content.PM.PackageManager, PackageInfo and ApplicationInfo: the app, and the packages installed on
+// the device (Phone.Install).
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using Android.Host;
 using Android.Runtime;
@@ -16,9 +18,11 @@ namespace Android.Content.PM
 		{
 		}
 
-		// The app's version code from the AndroidManifest.xml in its build output; no other app is installed.
+		// The app's version code from the AndroidManifest.xml in its build output; another installed app's is 1.
 		public PackageInfo GetPackageInfo(string packageName, [GeneratedEnum] PackageInfoFlags flags)
 		{
+			if (Phone.Packages.Contains(packageName))
+				return new PackageInfo(1);
 			if (packageName != AppResources.Package)
 				throw new NameNotFoundException(packageName);
 			var manifest = XDocument.Load(Path.Combine(Path.GetDirectoryName(AppResources.Folder), "AndroidManifest.xml")).Root;

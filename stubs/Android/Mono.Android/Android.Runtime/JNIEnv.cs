@@ -1,8 +1,9 @@
 // Stands in for Mono.Android's Android.Runtime.JNIEnv: no Java VM, so a call returns the default of its type
-// and a call returning a Java object returns a fresh handle; a void call to a Java method that a stand-in here does
-// (JavaMethods) runs it.
+// and a call returning a Java object returns a fresh handle; a call to a method of a Java class that a stand-in here does
+// (JavaClasses) runs it and returns its result.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 
 namespace Android.Runtime
@@ -13,38 +14,57 @@ namespace Android.Runtime
 
 		internal static IntPtr NewHandle() => new IntPtr(Interlocked.Increment(ref lastHandle));
 
-		public static IntPtr FindClass(string classname) => NewHandle();
+		// The Java classes of outside libraries that a stand-in here does, by name: (this, method name, arguments) to the result.
+		static readonly Dictionary<string, Func<IntPtr, string, JValue[], object>> JavaClasses = new Dictionary<string, Func<IntPtr, string, JValue[], object>>
+		{
+			["com/github/zalrolia/appintro/AppIntro"] = Host.AppIntro.Call,
+			["com/github/syvitor/fabtoolbar/widget/FABToolbarLayout"] = Host.FabToolbar.Call,
+			["com/github/tormelix/showcaseview/ShowcaseView"] = Host.Showcase.Call,
+			["com/github/tormelix/showcaseview/ShowcaseView$Builder"] = Host.Showcase.Builder,
+		};
+
+		static readonly Dictionary<IntPtr, string> classes = new Dictionary<IntPtr, string>();
+
+		static IntPtr Named(IntPtr kls, string classname)
+		{
+			lock (classes)
+				classes[kls] = classname;
+			return kls;
+		}
+
+		public static IntPtr FindClass(string classname) => Named(NewHandle(), classname);
 
 		public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle)
 		{
 			if (cachedJniClassHandle == IntPtr.Zero)
-				cachedJniClassHandle = NewHandle();
+				cachedJniClassHandle = Named(NewHandle(), classname);
 			return cachedJniClassHandle;
 		}
 
-		// The Java methods of outside libraries that a stand-in here does, by name and signature: (this, arguments).
-		static readonly Dictionary<string, Action<IntPtr, JValue[]>> JavaMethods = new Dictionary<string, Action<IntPtr, JValue[]>>
-		{
-			["addSlide(Landroid/support/v4/app/Fragment;)V"] = Host.AppIntro.AddSlide,
-		};
-
-		static readonly Dictionary<IntPtr, Action<IntPtr, JValue[]>> methods = new Dictionary<IntPtr, Action<IntPtr, JValue[]>>();
+		static readonly Dictionary<IntPtr, (Func<IntPtr, string, JValue[], object> java, string name)> methods = new Dictionary<IntPtr, (Func<IntPtr, string, JValue[], object>, string)>();
 
 		public static IntPtr GetMethodID(IntPtr kls, string name, string signature)
 		{
 			var id = NewHandle();
-			if (JavaMethods.TryGetValue(name + signature, out var method))
-				lock (methods)
-					methods[id] = method;
+			lock (classes)
+				if (classes.TryGetValue(kls, out var classname) && JavaClasses.TryGetValue(classname, out var java))
+					methods[id] = (java, name);
 			return id;
 		}
 
-		static void CallJava(IntPtr jobject, IntPtr jmethod, JValue[] parms)
+		static object CallJava(IntPtr jobject, IntPtr jmethod, JValue[] parms)
 		{
-			Action<IntPtr, JValue[]> method;
-			lock (methods)
+			(Func<IntPtr, string, JValue[], object> java, string name) method;
+			lock (classes)
 				methods.TryGetValue(jmethod, out method);
-			method?.Invoke(jobject, parms);
+			return method.java?.Invoke(jobject, method.name, parms);
+		}
+
+		// The inflater tells the Java side of a view that its children are in place.
+		internal static void FinishInflate(Java.Lang.Object view)
+		{
+			if (JavaClasses.TryGetValue(view.GetType().GetCustomAttribute<RegisterAttribute>(false)?.Name ?? "", out var java))
+				java(view.Handle, "onFinishInflate", null);
 		}
 
 		public static IntPtr GetFieldID(IntPtr kls, string name, string signature) => NewHandle();
@@ -83,15 +103,15 @@ namespace Android.Runtime
 
 		public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms);
 
-		public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
+		public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms) is true;
 
 		public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
 
-		public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => NewHandle();
+		public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms) is IntPtr result ? result : NewHandle();
 
 		public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms);
 
-		public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
+		public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallJava(jobject, jmethod, parms) is true;
 
 		public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
 

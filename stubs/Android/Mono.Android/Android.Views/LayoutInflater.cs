@@ -74,6 +74,7 @@ namespace Android.Views
 			view.LayoutParameters = parent?.NewLayoutParams();
 			if (view is ViewGroup group)
 				AddChildren(e, group);
+			JNIEnv.FinishInflate(view);
 			return view;
 		}
 

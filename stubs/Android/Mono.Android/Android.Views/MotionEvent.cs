@@ -1,4 +1,4 @@
-// Stands in for Mono.Android's Android.Views.MotionEvent: the device's touches have no place on the screen.
+// Stands in for Mono.Android's Android.Views.MotionEvent: a touch is where the touched view is (View.GetY).
 using Android.Runtime;
 
 namespace Android.Views
@@ -17,9 +17,9 @@ namespace Android.Views
 		// The view the device touches.
 		internal View Target { get; }
 
-		public float RawY => 0;
+		public float RawY => Target.GetY();
 
-		public float GetY() => 0;
+		public float GetY() => Target.GetY();
 	}
 
 	public enum MotionEventActions

@@ -76,7 +76,10 @@ namespace Android.Views
 
 		public float GetX() => 0;
 
-		public float GetY() => 0;
+		// Views stand one under another in their window's layout order: y counts the views above this one.
+		public float GetY() => Parent is View parent ? parent.GetY() + 1 + parent.Children.TakeWhile(c => c != this).Sum(Count) : 0;
+
+		static int Count(View view) => 1 + view.Children.Sum(Count);
 
 		public bool HasFocus => false;
 

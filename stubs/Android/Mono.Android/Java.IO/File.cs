@@ -74,7 +74,7 @@ namespace Java.IO
 					return false;
 				return true;
 			}
-			catch (IOException)
+			catch (System.IO.IOException)
 			{
 				return false;
 			}
