@@ -134,7 +134,7 @@ namespace lvtorvovio.tests
 					lock (TestServer.Store)
 						return TestServer.Store.Accounts.Find(a => a.Name == name).PushToken;
 				}
-				WaitUntil(() => Token() != null);
+				WaitUntil(() => Token() != null && PrefHelper.GcmTokenSent);
 				var first = Token();
 				Assert.Equal(File.ReadAllText(Path.Combine(Phone.DataDir, "instance-id")), first);
 				Assert.Contains("/topics/global-lv", Phone.Topics);
