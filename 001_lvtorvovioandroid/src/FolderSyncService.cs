@@ -274,7 +274,7 @@ namespace lv.torvovio.android
                     // LastModified is in milliseconds since 1970-01-01 UTC; for example, 86400000
                     // gives 1970-01-02 00:00:00 UTC. A file changed after the stored LastSyncTime
                     // is sent for modification.
-                    var lastmod = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(localFile.LastModified()).ToUniversalTime();
+                    var lastmod = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(localFile.LastModified());
                     if (lastmod > syncedFile.LastSyncTime)
                     {
                         await Modify(syncedFile.Path, folder.FolderHash);

@@ -11,6 +11,8 @@ namespace Android.Host
 	{
 		internal static object Call(IntPtr intro, string method, JValue[] args)
 		{
+			if (method != "addSlide" && method != "onNextPressed")
+				return null;
 			var manager = Java.Lang.Object.GetObject<FragmentActivity>(intro, JniHandleOwnership.DoNotTransfer).SupportFragmentManager;
 			int pager = AppResources.Id("id", "android:content");
 			manager.ExecutePendingTransactions();
