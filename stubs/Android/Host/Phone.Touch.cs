@@ -1,5 +1,5 @@
 // Part of the device: a tap as touches (down, up) that reach the view through the foreground activity, or straight when it
-// shows over the activity; and views found by their text (a dialog's button, a list's item, an empty field's hint) where no id names them.
+// shows over the activity, the up only when nothing took the down; and views found by their text (a dialog's button, a list's item, an empty field's hint) where no id names them.
 using System.Linq;
 using Android.Views;
 using Android.Widget;
@@ -14,10 +14,10 @@ namespace Android.Host
 			foreach (var action in new[] { MotionEventActions.Down, MotionEventActions.Up })
 			{
 				var e = new MotionEvent(action, view);
-				if (over || Foreground == null)
-					view.DispatchTouch(e);
-				else
-					Foreground.DispatchTouchEvent(e);
+				bool taken = over || Foreground == null ? view.DispatchTouch(e) : Foreground.DispatchTouchEvent(e);
+				// A down taken on its way ends the tap there: no click follows.
+				if (taken && action == MotionEventActions.Down)
+					return;
 			}
 		}
 
