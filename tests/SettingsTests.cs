@@ -55,8 +55,7 @@ namespace lvtorvovio.tests
 			device.Execute("tap choose_folder_fab_toolbar_button");
 			TestPhone.Until("textViewItemName TextView \"Camera\"");
 			device.Execute("tap choose_folder_fab");
-			var above = device.Execute("tap fragment_list_recyclerview 0");
-			Assert.DoesNotContain("choose_folder_fab_toolbar", above);
+			Assert.DoesNotContain("choose_folder_fab_toolbar", device.Execute("tap fragment_list_recyclerview 0"));
 			Assert.DoesNotContain("acf_header_title_folder TextView \"/Camera\"", Phone.Screen());
 			device.Execute("tap fragment_list_recyclerview 0");
 			TestPhone.Until("acf_header_title_folder TextView \"/Camera\"");
