@@ -178,8 +178,9 @@ namespace lv.torvovio.android
 				return;
 			}
 
-			// connectionResult is stored only by OnConnectionFailed.
-			if (connectionResult.HasResolution)
+			// connectionResult is stored only by OnConnectionFailed; without a resolution the click
+			// is given up, so the next one tries again.
+			if (connectionResult != null && connectionResult.HasResolution)
 			{
 				try
 				{
@@ -192,6 +193,10 @@ namespace lv.torvovio.android
 					googleApiClient.Connect();
 				}
 			}                                                                
+			else
+			{
+				signInClicked = false;
+			}
 		}
 
 		public void OnConnected(Bundle connectionHint)
@@ -213,7 +218,16 @@ namespace lv.torvovio.android
 
 				// GetToken blocks, so it runs off the UI thread.
 				Task.Run(() => {
-					token = GoogleAuthUtil.GetToken(Activity, new Account(email, "com.google"), "audience:server:client_id:YOUR_CLIENT_ID.apps.googleusercontent.com");
+					try
+					{
+						token = GoogleAuthUtil.GetToken(Activity, new Account(email, "com.google"), "audience:server:client_id:YOUR_CLIENT_ID.apps.googleusercontent.com");
+					}
+					catch (System.Exception)
+					{
+						// Without a token the pending click is given up, so the next one tries again.
+						signInClicked = false;
+						return;
+					}
 					// If no sign-in click is pending, the token is only cached for a later click.
 					if(signInClicked)
 					{

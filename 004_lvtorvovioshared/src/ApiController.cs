@@ -345,10 +345,8 @@ namespace lv.torvovio.shared
                 if ((bool)json["success"])
                 {
                     JObject data = json["data"] as JObject; ;
-                    // Single.Parse and int.Parse use the current culture, so a decimal point in
-                    // "used_mb" may fail to parse under a locale that uses a comma, which then
-                    // falls back to the default StorageData.
-                    float usedStorage = Single.Parse(data["used_mb"].ToString()); ;
+                    // The JSON value is read as it is sent, whatever the current culture.
+                    float usedStorage = (float)data["used_mb"]; ;
                     int maxStorage = int.Parse(data["quota_mb"].ToString());
                     return new StorageData(usedStorage, maxStorage);
                 }

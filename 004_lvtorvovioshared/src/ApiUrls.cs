@@ -61,16 +61,16 @@ namespace lv.torvovio.shared
 			return sb.ToString();
 		}
 
-		public static string Register(string email, string password)
+		public static string Register(string email)
 		{
 			var name = email.Split(new[] { '@' }, 2)[0];
 
-			return $"{API_DOMAIN}/api/register.php?user={Q(name)}&pass={Q(password)}&email={Q(email)}&source=new_android&lang=en";
+			return $"{API_DOMAIN}/api/register.php?user={Q(name)}&email={Q(email)}&source=new_android&lang=en";
 		}
 
-		public static string Authenticate(string username, string password)
+		public static string Authenticate(string username)
 		{
-			return $"{API_DOMAIN}/api/authenticate_user.php?source=new_android&user={Q(username)}&pass={Q(password)}";
+			return $"{API_DOMAIN}/api/authenticate_user.php?source=new_android&user={Q(username)}";
 		}
 
 		public static string Authenticate()
@@ -97,7 +97,7 @@ namespace lv.torvovio.shared
 
 		public static string ModifyFile(string hash, string addKey)
 		{
-			return $"{Settings.Address("https://dev4.cloudshare.example")}/save_file.php?get_file_hash&do=update&up_id={Q(hash)}&key={Q(addKey)}";
+			return $"{Settings.Address("https://cloudshare.example")}/save_file.php?get_file_hash&do=update&up_id={Q(hash)}&key={Q(addKey)}";
 		}
 
 		public static string DownloadFile(string hash)

@@ -1,6 +1,7 @@
 using lv.torvovio.shared;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -15,7 +16,7 @@ namespace lv.torvovio.shared
         {            
             try
             {
-                var result = await WebServiceController.MakeGetRequestAsync(ApiUrls.Authenticate(username, password));                
+                var result = await WebServiceController.MakePostRequest(ApiUrls.Authenticate(username), new[] { new KeyValuePair<string, string>("pass", password) });                
                 return result;
             }
             catch (Exception e)
@@ -41,7 +42,7 @@ namespace lv.torvovio.shared
         {
             try
             {
-                var result = await WebServiceController.MakeGetRequestAsync(ApiUrls.Register(email, password));                                
+                var result = await WebServiceController.MakePostRequest(ApiUrls.Register(email), new[] { new KeyValuePair<string, string>("pass", password) });                                
                 return result;
             }
             catch (Exception e)

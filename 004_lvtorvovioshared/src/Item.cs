@@ -90,11 +90,10 @@ namespace lv.torvovio.shared {
 		}
 
 		/// <summary>
-		/// Equality can match by hash while hash codes stay per-instance, so equal items may land
-		/// in different hash buckets.
+		/// Items equal by hash share the hash's code; items without a hash are equal only to themselves.
 		/// </summary>
 		public override int GetHashCode () {
-			return base.GetHashCode ();
+			return Hash != null ? Hash.GetHashCode () : base.GetHashCode ();
 		}
 
 		public override bool Equals (object obj) {

@@ -66,8 +66,9 @@ namespace lv.torvovio.server
 				},
 			});
 
-			app.MapGet("/api/register.php", (HttpContext c) =>
+			app.MapPost("/api/register.php", async (HttpContext c) =>
 			{
+				var form = await c.Request.ReadFormAsync();
 				lock (store)
 				{
 					string name = Q(c, "user"), email = Q(c, "email");
@@ -75,21 +76,23 @@ namespace lv.torvovio.server
 					{
 						return Json(new { statuss = "error", description = "The email or user name is already registered" });
 					}
-					store.AddAccount(name, email, Store.HashPassword(Q(c, "pass")));
+					store.AddAccount(name, email, Store.HashPassword(form["pass"].ToString()));
 					store.Save();
 					return Json(new { statuss = "ok" });
 				}
 			});
 
-			app.MapGet("/api/authenticate_user.php", (HttpContext c) =>
+			// A password comes in the body of a POST; a session or a Google sign-in in a GET.
+			app.MapMethods("/api/authenticate_user.php", new[] { "GET", "POST" }, async (HttpContext c) =>
 			{
+				var form = c.Request.HasFormContentType ? await c.Request.ReadFormAsync() : FormCollection.Empty;
 				lock (store)
 				{
 					string user = Q(c, "user"), email = Q(c, "google_email");
 					IResult result;
 					if (c.Request.Query.ContainsKey("user"))
 					{
-						var account = store.Accounts.Find(a => (a.Name == user || a.Email == user) && a.Password == Store.HashPassword(Q(c, "pass")));
+						var account = store.Accounts.Find(a => (a.Name == user || a.Email == user) && a.Password == Store.HashPassword(form["pass"].ToString()));
 						result = account == null ? Failed("Incorrect user name or password") : LoggedIn(account, null);
 					}
 					else if (email != "")
