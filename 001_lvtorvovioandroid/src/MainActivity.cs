@@ -88,6 +88,8 @@ namespace lv.torvovio.android
 		private FloatingActionButton fab;
 		private BottomSheetDialog bottomSheet;
 		private BottomSheetOnClickListener bottomSheetOnClickListener;
+		private EventHandler uploadStartedHandler;
+		private EventHandler uploadEndedHandler;
 
 		private Toolbar toolbar;
 		private NavigationFragment remoteFiles;
@@ -306,8 +308,8 @@ namespace lv.torvovio.android
 			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFile).SetOnClickListener(bottomSheetOnClickListener);
 			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFolder).SetOnClickListener(bottomSheetOnClickListener);
 
-			UploadService.UploadStarted += (object sender, EventArgs e) => { SetCurrentUploadIconVisibility(ShowAsAction.Always); };
-			UploadService.UploadEnded += (object sender, EventArgs e) => {SetCurrentUploadIconVisibility(ShowAsAction.Never); };
+			UploadService.UploadStarted += uploadStartedHandler = (object sender, EventArgs e) => { SetCurrentUploadIconVisibility(ShowAsAction.Always); };
+			UploadService.UploadEnded += uploadEndedHandler = (object sender, EventArgs e) => {SetCurrentUploadIconVisibility(ShowAsAction.Never); };
 			UploadService.FileUploaded += FileUploadedEventHandler;
 			UploadService.FileNotFound += FileNotFoundHandler;
 
@@ -509,6 +511,10 @@ namespace lv.torvovio.android
         protected override void OnDestroy()
         {
             base.OnDestroy();
+			UploadService.UploadStarted -= uploadStartedHandler;
+			UploadService.UploadEnded -= uploadEndedHandler;
+			UploadService.FileUploaded -= FileUploadedEventHandler;
+			UploadService.FileNotFound -= FileNotFoundHandler;
 
 			// Clears the cache on every destroy and restarts the 24-hour timer. Local time is
 			// stored here, while OnCreate compares against UtcNow.
@@ -738,8 +744,8 @@ namespace lv.torvovio.android
 		}
 		
 		/// <summary>
-		/// Can be raised off the UI thread, so the logo and arrow changes are posted to it. It also
-		/// clears and collapses any open search and points search at the new folder.
+		/// Can be raised off the UI thread, so the logo, arrow, search and title changes are posted
+		/// to it. It also clears and collapses any open search and points search at the new folder.
 		/// </summary>
 		private void FolderOpened(object sender, BaseListFragment fragment)
 		{
@@ -751,16 +757,19 @@ namespace lv.torvovio.android
 					SetHomeAsUp(true);
 				});
 			}
-			if (searchView != null)
+			RunOnUiThread(() =>
 			{
-				searchView.SetQuery(string.Empty, false);
-		        searchView.Iconified = true;
-			}
+				if (searchView != null)
+				{
+					searchView.SetQuery(string.Empty, false);
+			        searchView.Iconified = true;
+				}
 
-			if (SupportActionBar != null)
-			{
-				SupportActionBar.Title = fragment.Name;
-			}
+				if (SupportActionBar != null)
+				{
+					SupportActionBar.Title = fragment.Name;
+				}
+			});
 
 			if (searchQuerryListener != null)
 				searchQuerryListener.Fragment = fragment;
