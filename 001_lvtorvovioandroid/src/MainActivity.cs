@@ -1031,7 +1031,6 @@ namespace lv.torvovio.android
                             if (folderJson == null) continue;
                             var folder = Folder.FromJson(folderJson);
                             remoteFiles.CurrentFragment.AddItemToList(folder, 0);
-                            remoteFiles.CurrentFragment.Adapter.NotifyItemInserted(0);
                         }
                     }
                     break;
