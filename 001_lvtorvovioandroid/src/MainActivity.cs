@@ -867,6 +867,7 @@ namespace lv.torvovio.android
                             {
                                 filename = cursor.GetString(cursor.GetColumnIndex(MediaStore.Images.ImageColumns.DisplayName));
                             }
+                            cursor?.Close();
 
                             try
                             {
@@ -1046,7 +1047,7 @@ namespace lv.torvovio.android
             {
                 case RC_CAMERA_PERM:
                     // The photo is taken only if every requested permission was granted.
-                    bool permissionGranted = true;
+                    bool permissionGranted = grantResults.Length > 0;
                     foreach (var perm in grantResults)
                         if (perm == Permission.Denied) permissionGranted = false;
                     if (permissionGranted) bottomSheetOnClickListener.TakePhoto();
@@ -1054,12 +1055,12 @@ namespace lv.torvovio.android
                 case RC_LOCAL_FILES:
                     // Only one permission is requested with these codes, so only the first result
                     // is checked. A denial sets the drawer selection back to remote files.
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                         ShowLocalFileBrowser();
                     else navigationView.SetCheckedItem(Resource.Id.nav_remoteFiles);
                     break;
                 case RC_COARSE_LOCATION_PERM:
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
                         SetCountryCode();
                     }

@@ -72,6 +72,7 @@ namespace lv.torvovio.android
 			manager.CustomTabsServiceConnected += (name, client) =>
 			{
 				manager.LaunchUrl(url, intent);
+				manager.UnbindService();
 			};
 
 			// If binding fails, fall back to a plain view intent; if no app can handle it, the

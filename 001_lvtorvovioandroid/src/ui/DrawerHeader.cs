@@ -70,6 +70,7 @@ namespace lv.torvovio.android.ui
                 // Launches only after the service connects; if the bind fails this handler never
                 // runs and the fallback below opens the link instead.
                 manager.LaunchUrl(url, intent);
+                manager.UnbindService();
             };
 
             // BindService returns false when no browser offers the custom tabs service.

@@ -61,6 +61,11 @@ namespace Android.Support.CustomTabs
 
 		public void LaunchUrl(string url, CustomTabsIntent customTabsIntent) => Phone.Outbox.Add(customTabsIntent.Intent.SetData(Android.Net.Uri.Parse(url)));
 
+		// Nothing is held for a binding, so ending one has nothing to release.
+		public void UnbindService()
+		{
+		}
+
 		public class CustomTabsServiceConnectedEventArgs : EventArgs
 		{
 		}
