@@ -88,6 +88,8 @@ namespace lv.torvovio.android
 		private FloatingActionButton fab;
 		private BottomSheetDialog bottomSheet;
 		private BottomSheetOnClickListener bottomSheetOnClickListener;
+		private EventHandler uploadStartedHandler;
+		private EventHandler uploadEndedHandler;
 
 		private Toolbar toolbar;
 		private NavigationFragment remoteFiles;
@@ -306,8 +308,8 @@ namespace lv.torvovio.android
 			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFile).SetOnClickListener(bottomSheetOnClickListener);
 			bottomSheet.FindViewById<LinearLayout>(Resource.Id.buttonBottomSheetAddFolder).SetOnClickListener(bottomSheetOnClickListener);
 
-			UploadService.UploadStarted += (object sender, EventArgs e) => { SetCurrentUploadIconVisibility(ShowAsAction.Always); };
-			UploadService.UploadEnded += (object sender, EventArgs e) => {SetCurrentUploadIconVisibility(ShowAsAction.Never); };
+			UploadService.UploadStarted += uploadStartedHandler = (object sender, EventArgs e) => { SetCurrentUploadIconVisibility(ShowAsAction.Always); };
+			UploadService.UploadEnded += uploadEndedHandler = (object sender, EventArgs e) => {SetCurrentUploadIconVisibility(ShowAsAction.Never); };
 			UploadService.FileUploaded += FileUploadedEventHandler;
 			UploadService.FileNotFound += FileNotFoundHandler;
 
@@ -509,6 +511,10 @@ namespace lv.torvovio.android
         protected override void OnDestroy()
         {
             base.OnDestroy();
+			UploadService.UploadStarted -= uploadStartedHandler;
+			UploadService.UploadEnded -= uploadEndedHandler;
+			UploadService.FileUploaded -= FileUploadedEventHandler;
+			UploadService.FileNotFound -= FileNotFoundHandler;
 
 			// Clears the cache on every destroy and restarts the 24-hour timer. Local time is
 			// stored here, while OnCreate compares against UtcNow.
@@ -738,8 +744,8 @@ namespace lv.torvovio.android
 		}
 		
 		/// <summary>
-		/// Can be raised off the UI thread, so the logo and arrow changes are posted to it. It also
-		/// clears and collapses any open search and points search at the new folder.
+		/// Can be raised off the UI thread, so the logo, arrow, search and title changes are posted
+		/// to it. It also clears and collapses any open search and points search at the new folder.
 		/// </summary>
 		private void FolderOpened(object sender, BaseListFragment fragment)
 		{
@@ -751,16 +757,19 @@ namespace lv.torvovio.android
 					SetHomeAsUp(true);
 				});
 			}
-			if (searchView != null)
+			RunOnUiThread(() =>
 			{
-				searchView.SetQuery(string.Empty, false);
-		        searchView.Iconified = true;
-			}
+				if (searchView != null)
+				{
+					searchView.SetQuery(string.Empty, false);
+			        searchView.Iconified = true;
+				}
 
-			if (SupportActionBar != null)
-			{
-				SupportActionBar.Title = fragment.Name;
-			}
+				if (SupportActionBar != null)
+				{
+					SupportActionBar.Title = fragment.Name;
+				}
+			});
 
 			if (searchQuerryListener != null)
 				searchQuerryListener.Fragment = fragment;
@@ -858,6 +867,7 @@ namespace lv.torvovio.android
                             {
                                 filename = cursor.GetString(cursor.GetColumnIndex(MediaStore.Images.ImageColumns.DisplayName));
                             }
+                            cursor?.Close();
 
                             try
                             {
@@ -1022,7 +1032,6 @@ namespace lv.torvovio.android
                             if (folderJson == null) continue;
                             var folder = Folder.FromJson(folderJson);
                             remoteFiles.CurrentFragment.AddItemToList(folder, 0);
-                            remoteFiles.CurrentFragment.Adapter.NotifyItemInserted(0);
                         }
                     }
                     break;
@@ -1038,7 +1047,7 @@ namespace lv.torvovio.android
             {
                 case RC_CAMERA_PERM:
                     // The photo is taken only if every requested permission was granted.
-                    bool permissionGranted = true;
+                    bool permissionGranted = grantResults.Length > 0;
                     foreach (var perm in grantResults)
                         if (perm == Permission.Denied) permissionGranted = false;
                     if (permissionGranted) bottomSheetOnClickListener.TakePhoto();
@@ -1046,12 +1055,12 @@ namespace lv.torvovio.android
                 case RC_LOCAL_FILES:
                     // Only one permission is requested with these codes, so only the first result
                     // is checked. A denial sets the drawer selection back to remote files.
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                         ShowLocalFileBrowser();
                     else navigationView.SetCheckedItem(Resource.Id.nav_remoteFiles);
                     break;
                 case RC_COARSE_LOCATION_PERM:
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
                         SetCountryCode();
                     }
