@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
@@ -73,6 +74,10 @@ namespace lvtorvovio.tests
 
 		static string Day(int daysOld) => DateTime.Now.AddDays(-daysOld).ToString("d");
 
+		// How many handlers the services' static events that a folder's list subscribes to hold.
+		static int[] Handlers() => new[] { (typeof(FolderSyncService), "FolderCreated"), (typeof(UploadService), "FileEnqueued"), (typeof(UploadService), "SyncFolderCreated") }
+			.Select(e => ((Delegate)e.Item1.GetField(e.Item2, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList().Length ?? 0).ToArray();
+
 		[Fact]
 		public void StartShowsTheRootFolderAndClearsTheDayOldCacheAndUploads()
 		{
@@ -106,6 +111,7 @@ namespace lvtorvovio.tests
 		public void TappingAFolderOpensItUnderItsNameAndBackAndUpReturn()
 		{
 			var device = Account(out _);
+			var handlers = Handlers();
 			device.Execute("tap fragment_list_recyclerview 0");
 			var screen = TestPhone.Until("data.bin");
 			Assert.StartsWith("MainActivity \"Alpha\"", screen);
@@ -116,6 +122,7 @@ namespace lvtorvovio.tests
 			Assert.StartsWith("MainActivity \"Alpha\"", TestPhone.Until("data.bin"));
 			device.Execute("back");
 			Assert.Contains("report.pdf", TestPhone.Until("toolbar Toolbar logo:ic_action_home_remote [drawer]"));
+			Assert.Equal(handlers, Handlers());
 			device.Execute("up");
 			Assert.Contains("[drawer open]", Phone.Screen());
 		}

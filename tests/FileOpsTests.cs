@@ -173,6 +173,7 @@ namespace lvtorvovio.tests
 			var device = Account(out var user);
 			var folder = NewFolder(user, "Trips");
 			var file = Upload(Root(user), "report.v2.pdf", new byte[] { 1 });
+			var readme = Upload(Root(user), "README", new byte[] { 2 });
 			PrefHelper.InstantUploadPhotoFolderHash = folder;
 			PrefHelper.InstantUploadPhotosFolderPath = "/Trips";
 			Refresh(device, "report.v2.pdf");
@@ -186,8 +187,13 @@ namespace lvtorvovio.tests
 			device.Execute("type OptionsText summary");
 			device.Execute("tap android:button1");
 			Listed("summary.pdf");
+			ItemMenu(device, "README", "rename");
+			Assert.Contains("EditText \"README\"", Phone.Screen());
+			device.Execute("type OptionsText NOTES");
+			device.Execute("tap android:button1");
+			Listed("NOTES");
 			lock (TestServer.Store)
-				Assert.Equal(("Travel", "summary.pdf"), (TestServer.Store.Folders.Find(f => f.Hash == folder).Name, TestServer.Store.Files.Find(f => f.Hash == file).Name));
+				Assert.Equal(("Travel", "summary.pdf", "NOTES"), (TestServer.Store.Folders.Find(f => f.Hash == folder).Name, TestServer.Store.Files.Find(f => f.Hash == file).Name, TestServer.Store.Files.Find(f => f.Hash == readme).Name));
 			Assert.Equal("/Travel", PrefHelper.InstantUploadPhotosFolderPath);
 		}
 
@@ -241,7 +247,7 @@ namespace lvtorvovio.tests
 			device.Execute($"tap fragment_list_recyclerview {Row("pic.png")} imageViewItemMenu");
 			Assert.Equal($"https://torvovio.lv/u/{Root(user)}?mpofh={image}&mobile_printing_order", Sent(device, "tap printImage").Data.ToString());
 			device.Execute($"tap fragment_list_recyclerview {Row("Prints")} imageViewItemMenu");
-			Assert.Equal($"https://torvovio.lv/u/{folder}&mobile_printing_order", Sent(device, "tap printImage").Data.ToString());
+			Assert.Equal($"https://torvovio.lv/u/{folder}?mobile_printing_order", Sent(device, "tap printImage").Data.ToString());
 		}
 
 		[Fact]

@@ -42,8 +42,10 @@ namespace lv.torvovio.android
         private const string STATE_ADD_CURRENT_UPLOADS = "AddCurrentUploads";
         private const string STATE_DISPLAY_OPTIONS_MENU = "DisplayOptionsMenu";
         private const string STATE_FOLDER = "Folder";
+        private const string STATE_EXCLUDE_FILES = "ExcludeFiles";
         private Folder folder;
         private File fileToDownload;
+        private EventHandler<ItemEventArgs> syncFolderEnabledHandler, syncFolderCreatedHandler;
         /// <summary>
         /// Shared across all instances and kept for the whole process. Hashes stay here from
         /// BeginDelete until the delete completes or is undone. GetItemList passes the set to the
@@ -118,6 +120,7 @@ namespace lv.torvovio.android
             {
                 AddCurrentUploads = savedInstanceState.GetBoolean(STATE_ADD_CURRENT_UPLOADS);
                 DisplayOptionsMenu = savedInstanceState.GetBoolean(STATE_DISPLAY_OPTIONS_MENU);
+                ExcludeFiles = savedInstanceState.GetBoolean(STATE_EXCLUDE_FILES);
                 // The folder round-trips as JSON. OnSaveInstanceState writes it with ToJson under
                 // the same key.
                 folder = Folder.FromJson(savedInstanceState.GetString(STATE_FOLDER));
@@ -167,7 +170,7 @@ namespace lv.torvovio.android
 
             // The global set is updated for every folder. The visible list is touched only when
             // the event's parent is the folder shown here.
-            UploadService.SyncFolderEnabled += (sender, e) =>
+            UploadService.SyncFolderEnabled += syncFolderEnabledHandler = (sender, e) =>
             {
                 syncedFolderHashes.Add(e.ItemHash);
 
@@ -184,7 +187,7 @@ namespace lv.torvovio.android
                 }
             };
 
-            UploadService.SyncFolderCreated += (sender, e) =>
+            UploadService.SyncFolderCreated += syncFolderCreatedHandler = (sender, e) =>
             {
                 syncedFolderHashes.Add(e.ItemHash);
 
@@ -209,6 +212,7 @@ namespace lv.torvovio.android
             base.OnSaveInstanceState(outState);
             outState.PutBoolean(STATE_ADD_CURRENT_UPLOADS, AddCurrentUploads);
             outState.PutBoolean(STATE_DISPLAY_OPTIONS_MENU, DisplayOptionsMenu);
+            outState.PutBoolean(STATE_EXCLUDE_FILES, ExcludeFiles);
 
             outState.PutString(STATE_FOLDER, folder.ToJson().ToString());
         }
@@ -219,11 +223,19 @@ namespace lv.torvovio.android
         }
 
         /// <summary>
-        /// Unsubscribes the handler for the static sync service event before the base teardown.
+        /// Unsubscribes the handlers for the static service events before the base teardown.
         /// </summary>
         public override void OnDestroy()
         {
             FolderSyncService.SyncFolderDisabled -= SyncFolderDisabledHandler;
+            FolderSyncService.FolderCreated -= FolderCreatedHandler;
+            FolderSyncService.FolderDeleted -= FolderDeletedHandler;
+            FolderSyncService.FileDeleted -= FileDeletedHandler;
+            UploadService.FileEnqueued -= FileEnqueued;
+            UploadService.FileUploadCanceled -= UploadCanceled;
+            UploadService.FileUploadRestart -= UploadRestarted;
+            UploadService.SyncFolderEnabled -= syncFolderEnabledHandler;
+            UploadService.SyncFolderCreated -= syncFolderCreatedHandler;
 
             base.OnDestroy();
         }
@@ -313,7 +325,7 @@ namespace lv.torvovio.android
         /// </summary>
         protected override void ItemClicked(object sender, int position)
         {
-            if (position == -1 || position > adapter.ItemList.Count)
+            if (position == -1 || position >= adapter.ItemList.Count)
             {
                 // layout is being rebuilt or animated, no index info available, ignore click
                 return;
@@ -480,7 +492,7 @@ namespace lv.torvovio.android
         /// </summary>
         private void ItemMenuClicked(int position, View view)
         {
-            if (position == -1 || position > adapter.ItemList.Count)
+            if (position == -1 || position >= adapter.ItemList.Count)
             {
                 // layout is being rebuilt or animated, no index info available, ignore click
                 return;
@@ -698,15 +710,15 @@ namespace lv.torvovio.android
 
                     // For files, only the base name is editable, and the last dot segment is
                     // re-appended on OK. For example, "report.v2.pdf" shows "report.v2" and keeps
-                    // "pdf".
+                    // ".pdf"; a name with no dot is edited whole.
                     if (clickedItem is File)
                     {
                         tLayout.Hint = GetString(Resource.String.file_name);
 
                         string[] split = clickedItem.Name.Split('.');
-                        extension = split[split.Length - 1];
+                        extension = split.Length > 1 ? "." + split[split.Length - 1] : string.Empty;
 
-                        filename = string.Join(".", split, 0, split.Length - 1);
+                        filename = split.Length > 1 ? string.Join(".", split, 0, split.Length - 1) : clickedItem.Name;
                     }
                     else
                     {
@@ -731,7 +743,7 @@ namespace lv.torvovio.android
                         }
                         else if (clickedItem is File)
                         {
-                            RenameFile(clickedItem as File, $"{tLayout.EditText.Text}.{extension}");
+                            RenameFile(clickedItem as File, $"{tLayout.EditText.Text}{extension}");
                         }
                     });
 
@@ -778,7 +790,7 @@ namespace lv.torvovio.android
                         printUrl.Append(clickedItem.Hash);
                     }
 
-                    printUrl.Append("&mobile_printing_order");
+                    printUrl.Append(clickedItem is File ? "&" : "?").Append("mobile_printing_order");
 
                     CustomTabsActivityManager manager = new CustomTabsActivityManager((Context as Activity));
                     manager.CustomTabsServiceConnected += ((name, client) =>
