@@ -60,7 +60,7 @@ namespace lv.torvovio.android
             UploadService.FileUploaded += FileUploaded;
             UploadService.FileUploadError += FileUploadFailed;
             // The initial thumbnail pass runs on a pool thread. Its NotifyItemChanged calls are
-            // not posted to the UI thread.
+            // posted to the UI thread.
             Task.Run(() => GetThumbnailsAsync());
         }
 
@@ -353,9 +353,9 @@ namespace lv.torvovio.android
             if (index != -1)
             {
                 Application.SynchronizationContext.Post(_ => NotifyItemChanged(index), null);
-                // The thumbnail is fetched off the UI thread. The row index is captured now and
-                // refreshed after the bitmap is cached, so the refresh targets the captured index
-                // even if the list has shifted since.
+                // The thumbnail is fetched off the UI thread. The row is looked up again after
+                // the bitmap is cached, so the refresh finds the item even if the list has
+                // shifted since.
                 Task.Run(async () =>
                 {
                     if (ItemNeedsThumbnail(uploadedItem))
@@ -366,18 +366,18 @@ namespace lv.torvovio.android
                         if (bitmap != null && uploadedItem.Name != null)
                         {
                             cache.Put(uploadedItem.Name, bitmap);
-                            Application.SynchronizationContext.Post(_ => NotifyItemChanged(index), null);
+                            Application.SynchronizationContext.Post(_ => NotifyItemChanged(uploadedItem), null);
                         }
                     }
                 });
             }
             // The parent folder's count is incremented locally so its row shows the new file count
             // without reloading.
-            index = itemList.IndexOf(uploadedItem.Parent);
-            if (index != -1)
+            var parentIndex = itemList.IndexOf(uploadedItem.Parent);
+            if (parentIndex != -1)
             {
-                (itemList[index] as Folder).FileCount++;
-                Application.SynchronizationContext.Post(_ => NotifyItemChanged(index), null);
+                (itemList[parentIndex] as Folder).FileCount++;
+                Application.SynchronizationContext.Post(_ => NotifyItemChanged(parentIndex), null);
             }
         }
         private void FileUploadFailed(System.Object sender, UploadingFile file)
@@ -491,9 +491,8 @@ namespace lv.torvovio.android
 
         public void MoveItem(int oldPos, int newPos)
         {
-            // This reuses Remove(int), which raises its own removed notification before the move
-            // is reported.
-            var item = Remove(oldPos);
+            var item = itemList[oldPos];
+            itemList.RemoveAt(oldPos);
             itemList.Insert(newPos, item);
             NotifyItemMoved(oldPos, newPos);
         }
@@ -653,13 +652,14 @@ namespace lv.torvovio.android
             // time in list order.
             for (int i = 0; i < itemList.Count; i++)
             {
-                if (ItemNeedsThumbnail(itemList[i]))
+                var item = itemList[i];
+                if (ItemNeedsThumbnail(item))
                 {
-                    var b = await UploadHelper.DownlaodThumbnailAsync(itemList[i].Hash);
+                    var b = await UploadHelper.DownlaodThumbnailAsync(item.Hash);
                     if (b != null)
                     {
-                        cache.Put(itemList[i].Name, b);
-                        NotifyItemChanged(i);
+                        cache.Put(item.Name, b);
+                        Application.SynchronizationContext.Post(_ => NotifyItemChanged(item), null);
                     }
                 }
             }
