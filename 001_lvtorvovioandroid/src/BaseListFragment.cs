@@ -395,7 +395,8 @@ namespace lv.torvovio.android
 			WebClient client = null;
 
 			// Create a local file
-			var fileOutput = Activity.OpenFileOutput(file.Name, FileCreationMode.WorldReadable);
+			var fileOutput = Activity.OpenFileOutput(file.Name, FileCreationMode.Private);
+			fileOutput.Close();
 
 			// Create progressbar
 			ProgressDialog progressDialog = new ProgressDialog(Context);
@@ -431,7 +432,7 @@ namespace lv.torvovio.android
 						(bytesReceived, totalBytes) =>
 						{
 							int percentage = (int)(bytesReceived * 100 / totalBytes);
-							((Activity)Activity).RunOnUiThread(() => progressDialog.Progress = percentage);
+							((Activity)Activity)?.RunOnUiThread(() => progressDialog.Progress = percentage);
 						},
 						e =>
 						{
@@ -455,7 +456,7 @@ namespace lv.torvovio.android
 				}
 				catch (Exception)
 				{
-					((Activity)Activity).RunOnUiThread(() =>
+					((Activity)Activity)?.RunOnUiThread(() =>
 					{
 						progressDialog.Dismiss();
 						if (Activity is ICoordLayoutActivity)

@@ -60,6 +60,7 @@ namespace Android.Content
 	[Flags]
 	public enum FileCreationMode
 	{
+		Private = 0,
 		WorldReadable = 1,
 	}
 }
