@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Gms.Analytics;
+using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using System;
@@ -56,7 +57,17 @@ namespace lv.torvovio.android
 			var maxKb = Runtime.GetRuntime().MaxMemory() / 1024;
 			var cacheSize = (int)(maxKb / 8);
 
-			cache = new LruCache(cacheSize);
+			cache = new ThumbnailLruCache(cacheSize);
+		}
+
+		/// <summary>
+		/// Counts each bitmap by its size in kilobytes, the unit the cache is sized in.
+		/// </summary>
+		class ThumbnailLruCache : LruCache
+		{
+			public ThumbnailLruCache(int maxSize) : base(maxSize) { }
+
+			protected override int SizeOf(Java.Lang.Object key, Java.Lang.Object value) => ((Bitmap)value).ByteCount / 1024;
 		}
 	}
 }

@@ -24,6 +24,9 @@ namespace Android.Graphics
 
 		public int Height { get; }
 
+		// Four bytes a pixel, as ARGB_8888 keeps them.
+		public int ByteCount => Width * Height * 4;
+
 		public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(src.bytes, dstWidth, dstHeight);
 	}
 

@@ -1,4 +1,5 @@
-// Stands in for Mono.Android's Android.Util.LruCache: at most maxSize entries (each of size 1), the least recently used going first.
+// Stands in for Mono.Android's Android.Util.LruCache: entries up to maxSize in all (each of the size SizeOf gives, 1 unless
+// overridden), the least recently used going first.
 using System.Collections.Generic;
 using Android.Runtime;
 
@@ -8,23 +9,33 @@ namespace Android.Util
 	public class LruCache : Java.Lang.Object
 	{
 		readonly int maxSize;
-		readonly LinkedList<(object key, Java.Lang.Object value)> entries = new LinkedList<(object, Java.Lang.Object)>();
+		readonly LinkedList<(object key, Java.Lang.Object value, int size)> entries = new LinkedList<(object, Java.Lang.Object, int)>();
+		int size;
 
 		public LruCache(int maxSize)
 		{
 			this.maxSize = maxSize;
 		}
 
+		protected virtual int SizeOf(Java.Lang.Object key, Java.Lang.Object value) => 1;
+
 		// Taken out, most recent first; Java strings are equal by their text.
-		Java.Lang.Object Take(Java.Lang.Object key)
+		(object key, Java.Lang.Object value, int size)? Take(Java.Lang.Object key)
 		{
 			for (var node = entries.First; node != null; node = node.Next)
 				if (Equals(node.Value.key, Key(key)))
 				{
 					entries.Remove(node);
-					return node.Value.value;
+					size -= node.Value.size;
+					return node.Value;
 				}
 			return null;
+		}
+
+		void Keep((object key, Java.Lang.Object value, int size) entry)
+		{
+			entries.AddFirst(entry);
+			size += entry.size;
 		}
 
 		static object Key(Java.Lang.Object key) => key is Java.Lang.String ? (object)key.ToString() : key;
@@ -33,10 +44,10 @@ namespace Android.Util
 		{
 			lock (entries)
 			{
-				var value = Take(key);
-				if (value != null)
-					entries.AddFirst((Key(key), value));
-				return value;
+				var entry = Take(key);
+				if (entry != null)
+					Keep(entry.Value);
+				return entry?.value;
 			}
 		}
 
@@ -46,17 +57,23 @@ namespace Android.Util
 			lock (entries)
 			{
 				var old = Take(key);
-				entries.AddFirst((Key(key), value));
-				while (entries.Count > maxSize)
+				Keep((Key(key), value, SizeOf(key, value)));
+				while (size > maxSize)
+				{
+					size -= entries.Last.Value.size;
 					entries.RemoveLast();
-				return old;
+				}
+				return old?.value;
 			}
 		}
 
 		public void EvictAll()
 		{
 			lock (entries)
+			{
 				entries.Clear();
+				size = 0;
+			}
 		}
 	}
 }
