@@ -95,25 +95,25 @@ namespace lv.torvovio.android
 				}
 			}
 
-			FileStream fs = new FileStream(file.AbsolutePath, FileMode.Open);
-
-			Bitmap bitmap = await ImageHelper.ResizeImageForViewAsync(fs, view);
-
-			using (var backgroundBitmap = new GradientOverImageDrawable(view.Resources, bitmap))
+			Bitmap bitmap;
+			using (FileStream fs = new FileStream(file.AbsolutePath, FileMode.Open))
 			{
-				// Each colour pairs with the GradientPositions entry at the same index, so both
-				// arrays need three entries.
-				backgroundBitmap.GradientColors = new[] {
-					Color.Transparent.ToArgb(),
-					Color.ParseColor("#aa000000").ToArgb(),
-					Color.Black.ToArgb()
-				};
-				backgroundBitmap.GradientPositions = new[] { 0f, 0.8f, 1 };
-				// The overlay starts at 34% of the view height instead of the drawable's default
-				// of 55%.
-				backgroundBitmap.GradientStart = 0.34;
-				view.Background = backgroundBitmap;
+				bitmap = await ImageHelper.ResizeImageForViewAsync(fs, view);
 			}
+
+			var backgroundBitmap = new GradientOverImageDrawable(view.Resources, bitmap);
+			// Each colour pairs with the GradientPositions entry at the same index, so both
+			// arrays need three entries.
+			backgroundBitmap.GradientColors = new[] {
+				Color.Transparent.ToArgb(),
+				Color.ParseColor("#aa000000").ToArgb(),
+				Color.Black.ToArgb()
+			};
+			backgroundBitmap.GradientPositions = new[] { 0f, 0.8f, 1 };
+			// The overlay starts at 34% of the view height instead of the drawable's default
+			// of 55%.
+			backgroundBitmap.GradientStart = 0.34;
+			view.Background = backgroundBitmap;
 
 			return file;
 		}

@@ -191,7 +191,7 @@ namespace lv.torvovio.android
 
         private void ItemMenuClicked(int position, View v){
             // Position -1 means the adapter no longer has the item.
-            if (position == -1 || position > adapter.ItemList.Count)
+            if (position == -1 || position >= adapter.ItemList.Count)
             {
                 return;
             }
@@ -384,9 +384,9 @@ namespace lv.torvovio.android
             if (file.IsDirectory)
             {
                 // Deletes depth-first, because File.Delete() fails on a non-empty directory. A
-                // null listing would throw in the loop below.
+                // null listing (an unreadable directory) has nothing to delete below it.
                 var subFiles = await file.ListFilesAsync();
-                foreach (var subFile in subFiles)
+                foreach (var subFile in subFiles ?? new Java.IO.File[0])
                 {
                     await Delete(subFile);
                 }
