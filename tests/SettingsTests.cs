@@ -141,7 +141,7 @@ namespace lvtorvovio.tests
 			Directory.CreateDirectory(Path.Combine(cache, "a"));
 			File.WriteAllText(Path.Combine(cache, "a/x"), "x");
 			var thumbnails = ((CacheApplication)Android.App.Application.Context).ThumbnailCache;
-			thumbnails.Put("hash", new Java.Lang.Object());
+			thumbnails.Put("hash", Android.Graphics.BitmapFactory.DecodeByteArrayAsync(new byte[] { 1 }, 0, 1).Result);
 			Assert.Contains("Cache cleared", device.Execute("tap pref_clear_cache"));
 			Assert.Empty(Directory.GetFiles(cache));
 			Assert.Null(thumbnails.Get("hash"));
