@@ -298,7 +298,7 @@ namespace lv.torvovio.android
 						progress.Show();
 
 						// Runs off the UI thread because folder creation awaits a network call;
-						// the progress dialog stays until the upload is queued or refused.
+						// the progress dialog stays until the upload is queued, refused or fails.
 						Task.Run(async() =>
 						{
 							var folder = ((RemoteFileListFragment)navFragment.CurrentFragment).Folder;
@@ -306,8 +306,7 @@ namespace lv.torvovio.android
 							{
 								Finish();
 							}
-							progress.Dismiss();
-						});
+						}).ContinueWith(t => progress.Dismiss());
 					}
 					return true;
 				default: 
@@ -353,8 +352,7 @@ namespace lv.torvovio.android
 					{
 						Finish();
 					}
-					progress.Dismiss();
-				});
+				}).ContinueWith(t => progress.Dismiss());
 			}
 		}
 

@@ -37,19 +37,27 @@ namespace lv.torvovio.android
 			}
 			else
 			{
-				// Deletion runs on a pool thread, so ItemDeleted is raised off the UI thread.
+				// Deletion runs on a pool thread, so ItemDeleted is raised off the UI thread; a
+				// delete that throws is reported, and ItemDeleted is raised after it all the same.
 				Task.Run(async () =>
 				{
-					// Local deletion runs before remote, and either may be skipped when its
-					// delegate is null.
-					if (localDelete != null)
+					try
 					{
-						await localDelete(jFile);
-					}
+						// Local deletion runs before remote, and either may be skipped when its
+						// delegate is null.
+						if (localDelete != null)
+						{
+							await localDelete(jFile);
+						}
 
-					if (remoteDelete != null)
+						if (remoteDelete != null)
+						{
+							await remoteDelete(item);
+						}
+					}
+					catch (Exception e)
 					{
-						await remoteDelete(item);
+						Xamarin.Insights.Report(e, Xamarin.Insights.Severity.Error);
 					}
 
 					ItemDeleted?.Invoke(item, jFile);
