@@ -118,6 +118,10 @@ namespace lvtorvovio.tests
 			device.Execute("back");
 			device.Execute("back");
 			TestPhone.Until("drawer_layout");
+			Thread.Sleep(1000);
+			device.Execute("tap fab");
+			device.Execute("tap buttonBottomSheetTakePhoto");
+			device.Execute("answer cancel");
 			Thread.Sleep(1000); // photos are named by the second
 			device.Execute("tap fab");
 			device.Execute("tap buttonBottomSheetTakePhoto");

@@ -140,9 +140,10 @@ namespace lv.torvovio.android
                             photoQueue = new List<File>();
                         }
 
-                        // The file is queued before the camera runs, so a cancelled capture still
-                        // leaves an entry at the head of the queue.
+                        // The file is queued before the camera runs; a cancelled capture wrote no
+                        // file, so its entry is dropped here instead of staying at the head.
                         photoFile = CreateImageFile();
+                        photoQueue.RemoveAll(p => !p.Exists());
                         photoQueue.Add(photoFile);
                     }
                     catch (Exception e)
