@@ -149,6 +149,26 @@ namespace lvtorvovio.tests
 		}
 
 		[Fact]
+		public void AChangeRefusedAsPastTheQuotaIsSentAgainBySyncNow()
+		{
+			var device = SyncedDocs(out var docs);
+			var a = RemoteFile("a.txt", docs.Hash);
+			var s = TestServer.Store;
+			var huge = new RemoteFile { Hash = Store.NewId(), Name = "huge", Folder = docs.Hash, Size = s.QuotaMb * 1048576L };
+			lock (s)
+				s.Files.Add(huge);
+			File.AppendAllText(Sd("Docs/a.txt"), "more\n");
+			UiThread.Wait(1000);
+			Until(() => TestServer.Quiet(500), "the change refused");
+			lock (s)
+				s.Files.Remove(huge);
+			Assert.Equal("hello\n", Content(a));
+			device.Execute("tap nav_preferences");
+			device.Execute("tap pref_sync_now");
+			Until(() => Content(a) == "hello\nmore\n", "sent again");
+		}
+
+		[Fact]
 		public void TurningSyncOffInTheLocalBrowserStopsWatchingDropsTheRowsAndTheMark()
 		{
 			var device = SyncedDocs(out var docs);

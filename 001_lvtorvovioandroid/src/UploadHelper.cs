@@ -184,7 +184,7 @@ namespace lv.torvovio.android
 							// fails afterwards.
 							file.Percentage = 100;
 
-							var sr = new StreamReader(connection.InputStream);
+							using var sr = new StreamReader(connection.InputStream);
                             ct?.ThrowIfCancellationRequested();
                             var result = sr.ReadToEnd();
                             ct?.ThrowIfCancellationRequested();
@@ -355,7 +355,7 @@ namespace lv.torvovio.android
                             {
                                 file.Percentage = 100;
 
-                                var sr = new StreamReader(conn.InputStream);
+                                using var sr = new StreamReader(conn.InputStream);
                                 var result = sr.ReadToEnd();
                                 Log.Debug(TAG, "Response from server: {0}", result);
                                 if (result == "file_size_error")
@@ -475,8 +475,8 @@ namespace lv.torvovio.android
                 // Write the file
                 try
                 {
-                    // A read failure is only logged; the closing boundary is still written so the
-                    // request stays well-formed, even if the file part is empty or partial.
+                    // A read failure ends the request without its closing boundary, so no empty or
+                    // partial file replaces the content, and the modify fails.
                     using (var stream = System.IO.File.Open(uri.Path, FileMode.Open, FileAccess.Read))
                     {
                         var buf = new byte[8192];
@@ -494,6 +494,7 @@ namespace lv.torvovio.android
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex.Message);
+                    return UploadStatus.Error;
                 }
 
                 // Write the rest of the body
@@ -501,16 +502,20 @@ namespace lv.torvovio.android
                 dos.Flush();
             }
 
-            // The status is returned as Ok whatever the response code is; the body is only read
-            // and logged on 200.
+            // Only a 200 whose body is neither the size error nor an error result is Ok.
             if (conn.ResponseCode == Java.Net.HttpStatus.Ok)
             {
-                var sr = new StreamReader(conn.InputStream);
+                using var sr = new StreamReader(conn.InputStream);
                 var result = sr.ReadToEnd();
                 Log.Debug(TAG, "Response from server: {0}", result);
+                if (result == "file_size_error")
+                {
+                    return UploadStatus.FileSizeError;
+                }
+                return JObject.Parse(result)["Result"]?.ToString() == "error" ? UploadStatus.Error : UploadStatus.Ok;
             }
 
-            return UploadStatus.Ok;
+            return UploadStatus.Error;
         }
 
         /// <summary>
