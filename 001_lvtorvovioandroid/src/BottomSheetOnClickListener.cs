@@ -313,13 +313,12 @@ namespace lv.torvovio.android
             if (cursor != null && cursor.MoveToFirst())
             {
                 int id = cursor.GetInt(cursor.GetColumnIndex(MediaStore.Images.ImageColumns.Id));
-                // The cursor is closed only on a match; when the query returns no rows it stays
-                // open.
                 cursor.Close();
                 return Android.Net.Uri.WithAppendedPath(MediaStore.Images.Media.ExternalContentUri, "" + id);
             }
             else
             {
+                cursor?.Close();
                 if (imageFile.Exists())
                 {
                     var values = new ContentValues();

@@ -17,10 +17,10 @@ namespace lv.torvovio.android
         const string TAG = "MyGcmListenerService";
 
         /// <summary>
-        /// Instance field starting at 0, so ids only differ within one service instance; a new
-        /// instance reuses 0 and replaces that earlier notification.
+        /// Static, so ids keep counting when the service is made again and a new push does not
+        /// replace an earlier notification.
         /// </summary>
-        int notifId;
+        static int notifId;
 
         public MyGcmListenerService () { }
 
