@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
+using Android.Content.PM;
 using Android.Host;
 using lv.torvovio.android;
 using lv.torvovio.device;
@@ -148,6 +150,26 @@ namespace lvtorvovio.tests
 
 			Assert.StartsWith("FirstActivity", device.Execute("tap pref_logout"));
 			Assert.Equal("", PrefHelper.Password);
+		}
+
+		static int Handlers(Type type, string name) =>
+			((Delegate)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList().Length ?? 0;
+
+		[Fact]
+		public void AnInterruptedPermissionRequestIsADenialAndLeftSettingsLeaveNoHandlers()
+		{
+			var device = Settings(out _);
+			((PrefActivity)Phone.Foreground).OnRequestPermissionsResult(1, new string[0], new Permission[0]);
+			device.Execute("tap android:list 2 switchWidget");
+			TestPhone.Until("Instant upload is on");
+			((ChooseFolderActivity)Phone.Foreground).OnRequestPermissionsResult(0, new string[0], new Permission[0]);
+			Assert.Contains("Permission needed", TestPhone.Until("acf_header_switch Switch [ ]"));
+			device.Execute("tap android:button2");
+			device.Execute("back");
+			var open = (Handlers(typeof(FolderSyncService), "SyncFolderDisabled"), Handlers(typeof(UploadService), "SyncFolderEnabled"));
+			device.Execute("back");
+			TestPhone.Until("fab FloatingActionButton");
+			Assert.Equal((open.Item1 - 1, open.Item2 - 1), (Handlers(typeof(FolderSyncService), "SyncFolderDisabled"), Handlers(typeof(UploadService), "SyncFolderEnabled")));
 		}
 
 		[Fact]

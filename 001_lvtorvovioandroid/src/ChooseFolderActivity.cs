@@ -112,8 +112,8 @@ namespace lv.torvovio.android
 			{
 				fragment = (ChooseFolderFragment)SupportFragmentManager.FindFragmentById(Resource.Id.choose_folder_container);
 
-				// The saved path is restored here, but the FOLDER_PATH extra below still
-				// overwrites it when present.
+				// The saved path is restored here; the FOLDER_PATH extra below is read only on a
+				// fresh start.
 				headerTextFolder.Text = savedInstanceState.GetString("lv.torvovio.extra.FOLDER_PATH");
 				state = savedInstanceState.GetBoolean("lv.torvovio.extra.STATE");
 			}
@@ -140,7 +140,7 @@ namespace lv.torvovio.android
 			if (Intent.HasExtra("lv.torvovio.extra.TITLE"))
 				SupportActionBar.Title = Intent.GetStringExtra("lv.torvovio.extra.TITLE");
 
-			if (Intent.HasExtra("lv.torvovio.extra.FOLDER_PATH"))
+			if (savedInstanceState == null && Intent.HasExtra("lv.torvovio.extra.FOLDER_PATH"))
 				headerTextFolder.Text = Intent.GetStringExtra("lv.torvovio.extra.FOLDER_PATH");
 
 			if (Intent.HasExtra("lv.torvovio.extra.PREF_KEY"))
@@ -254,9 +254,10 @@ namespace lv.torvovio.android
 			{
 				case RC_READ_EXT_STORAGE_PERM:
 					{
-						// Approval finishes the enable that UpdateState stopped early; a denial
-						// turns the switch off and explains why the permission is needed.
-						if (grantResults[0] == global::Android.Content.PM.Permission.Granted)
+						// Approval finishes the enable that UpdateState stopped early; a denial, or an
+						// interrupted request with no result, turns the switch off and explains why the
+						// permission is needed.
+						if (grantResults.Length > 0 && grantResults[0] == global::Android.Content.PM.Permission.Granted)
 							UpdateState(true);
 						else
 						{

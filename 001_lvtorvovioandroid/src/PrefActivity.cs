@@ -110,8 +110,9 @@ namespace lv.torvovio.android
             if (requestCode == RC_PERM_READ_STORAGE)
             {
                 // Only the first result is read because the request asks for exactly one
-                // permission; a denial simply leaves the user on the settings list.
-                if (grantResults[0] == Permission.Granted)
+                // permission; a denial, or an interrupted request with no result, simply leaves
+                // the user on the settings list.
+                if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
                     StartActivity(typeof(SyncWhatsappActivity));
                 }
@@ -135,6 +136,7 @@ namespace lv.torvovio.android
 			private Preference prefSyncedFolders;
 			private Preference prefSyncNow;
 			private Preference savePhotosPreference;
+			private EventHandler<ItemEventArgs> syncFolderDisabled;
 
             public Preference SavePhotosPreference
             {
@@ -205,10 +207,10 @@ namespace lv.torvovio.android
 				}
 
 				// These are static events, so the handlers keep this fragment reachable from the
-				// services and are never detached in the code shown.
+				// services until OnDestroy detaches them.
 				UploadService.SyncFolderEnabled += HandleNewSyncFolder;
 				UploadService.SyncFolderCreated += HandleNewSyncFolder;
-				FolderSyncService.SyncFolderDisabled += delegate
+				FolderSyncService.SyncFolderDisabled += syncFolderDisabled = delegate
 				{
                         InitializeSyncedFolderPref();
 				};
@@ -233,6 +235,7 @@ namespace lv.torvovio.android
 
 				prefSyncedFolders.Summary = sb.ToString();
 				prefSyncedFolders.Enabled = true;
+				prefSyncNow.Enabled = NetworkHelper.IsConnected;
 			}
 
 			private void HandleSyncPreferenceChange(object sender, bool newValue)
@@ -255,9 +258,12 @@ namespace lv.torvovio.android
 
 			public override void OnDestroy()
 			{
-				// Pairs with the Initialize calls made at the end of OnCreate.
+				// Pairs with the Initialize calls and the static event handlers added in OnCreate.
 				syncVideosPref.Terminate();
 				syncPhotosPref.Terminate();
+				UploadService.SyncFolderEnabled -= HandleNewSyncFolder;
+				UploadService.SyncFolderCreated -= HandleNewSyncFolder;
+				FolderSyncService.SyncFolderDisabled -= syncFolderDisabled;
 				base.OnDestroy();
 			}
 
