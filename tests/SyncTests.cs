@@ -186,6 +186,46 @@ namespace lvtorvovio.tests
 		}
 
 		[Fact]
+		public void TurningSyncOffForAFolderKeepsASyncedSiblingWhoseNameStartsTheSame()
+		{
+			var device = TestPhone.LoggedIn(out _);
+			Phone.Foreground.StartService(new Intent(Phone.Foreground, typeof(FolderSyncService)));
+			foreach (var name in new[] { "Docs", "Docs2" })
+			{
+				Directory.CreateDirectory(Sd(name));
+				File.WriteAllText(Sd(name + "/a.txt"), "a\n");
+			}
+			device.Execute("tap nav_localFiles");
+			RowMenu(device, "Docs", "itemMenu_syncFolder");
+			Until(() => Rows<SyncFile>(f => f.Path).Length == 1 && TestServer.Quiet(500), "Docs synced");
+			RowMenu(device, "Docs2", "itemMenu_syncFolder");
+			RemoteFolder docs2 = null;
+			Until(() => (docs2 = Remote("Docs2", PrefHelper.RootHash)) != null && Rows<SyncFile>(f => f.Path).Length == 2, "Docs2 synced");
+
+			RowMenu(device, "Docs", "itemMenu_syncFolder");
+			Until(() => !Rows<SyncFolder>(f => f.Path).Contains(Sd("Docs")), "Docs off");
+			Assert.Equal(new[] { Sd("Docs2"), Sd("Docs2/a.txt") }, Rows<SyncFolder>(f => f.Path).Concat(Rows<SyncFile>(f => f.Path)));
+			File.WriteAllText(Sd("Docs2/d.txt"), "d\n");
+			Until(() => RemoteFile("d.txt", docs2.Hash) != null, "Docs2 still watched");
+		}
+
+		[Fact]
+		public void TheServiceStoppedAndStartedAgainSendsANewFileOnce()
+		{
+			SyncedDocs(out var docs);
+			var service = new Intent(Phone.Foreground, typeof(FolderSyncService));
+			Phone.Foreground.StopService(service);
+			Until(() => !FolderSyncService.Running, "service stopped");
+			Phone.Foreground.StartService(service);
+			Until(() => FolderSyncService.Running, "service started again");
+
+			File.WriteAllText(Sd("Docs/n.txt"), "new\n");
+			Until(() => RemoteFile("n.txt", docs.Hash) != null, "new file uploaded");
+			UiThread.Wait(1000);
+			Assert.Single(Rows<SyncFile>(f => f.Path), Sd("Docs/n.txt"));
+		}
+
+		[Fact]
 		public void DeletingALocalFolderWaitsForTheSnackbarAndUndoKeepsIt()
 		{
 			var device = TestPhone.LoggedIn(out _);

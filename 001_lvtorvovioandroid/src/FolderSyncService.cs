@@ -147,6 +147,11 @@ namespace lv.torvovio.android
         {
             base.OnDestroy();
             running = false;
+            foreach (var fo in observers)
+            {
+                fo.StopWatching();
+                fo.SyncEvent -= HandleObserverAction;
+            }
         }
 
         private void HandleIntentActionDisableSync(Intent i)
@@ -190,19 +195,18 @@ namespace lv.torvovio.android
                     observers.Remove(f);
                 }
 
-                string query;
-                // Double quotes inside the path are doubled so it can sit inside a double-quoted
-                // SQL literal; for example, a"b becomes a""b.
-                string quotedPath = folder.CanonicalPath.Replace("\"", "\"\"");
+                Expression<Func<SyncFolder, bool>> query;
+                string path = folder.CanonicalPath;
+                string below = path + "/";
 
-                // LIKE with a trailing % matches the folder itself and every stored path that
-                // starts with it, which is how subfolders are picked up when recursive.
+                // When recursive, the folder itself and every stored path below it are matched,
+                // which is how subfolders are picked up; a sibling sharing the name's start is not.
                 if (recursive)
-                    query = $"SELECT * FROM {nameof(SyncFolder)} WHERE {nameof(SyncFolder.Path)} LIKE \"{quotedPath}%\"";
+                    query = x => x.Path == path || x.Path.StartsWith(below, StringComparison.Ordinal);
                 else
-                    query = $"SELECT * FROM {nameof(SyncFolder)} WHERE {nameof(SyncFolder.Path)} = \"{quotedPath}\"";
+                    query = x => x.Path == path;
 
-                var subfolders = conn.Query<SyncFolder>(query);
+                var subfolders = conn.Items<SyncFolder>(query);
 
                 if (subfolders == null) return;
 
@@ -222,12 +226,12 @@ namespace lv.torvovio.android
         }
 
         /// <summary>
-        /// Uses an ordinal prefix match, the same rule as the recursive query below, so observers
-        /// and database rows are chosen by the same path test.
+        /// Matches the folder itself or an ordinal prefix of it and a separator, the same rule as
+        /// the recursive query above, so observers and database rows are chosen by the same path test.
         /// </summary>
         private List<FolderObserver> FindObservers(string path, bool includeSubfolders)
             => (includeSubfolders)
-                    ? observers.FindAll(obj => obj.PathToWatch.StartsWith(path, StringComparison.Ordinal))
+                    ? observers.FindAll(obj => obj.PathToWatch == path || obj.PathToWatch.StartsWith(path + "/", StringComparison.Ordinal))
                     : observers.FindAll(obj => obj.PathToWatch == path);
 
         private async Task ManualSyncFolder(string folderHash)
@@ -237,6 +241,7 @@ namespace lv.torvovio.android
             {
                 folder = conn.Get<SyncFolder>(sf => sf.FolderHash == folderHash);
             }
+            if (folder == null) return;
             await ManualSyncFolder(folder);
         }
 
