@@ -238,9 +238,10 @@ namespace lv.torvovio.android
 				StartActivity();
 				state = false;
 			}
-			else
+			else if (state)
 			{
-				// Turning the switch off clears the stored folder as well as the state.
+				// Turning the switch off clears the stored folder as well as the state; a switch
+				// turned off by a result already stored as off does nothing more.
 				UpdateValues(false, null, null);
 				Analytics.Instance.TrackEvent(EventCategory.Settings, Key == "pref_sync_photos" ? "Auto upload photos" : "Auto upload videos", "Off");
 			}
