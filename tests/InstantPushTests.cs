@@ -1,9 +1,14 @@
+using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.Host;
+using Android.Runtime;
 using lv.torvovio.android;
+using lv.torvovio.android.services;
 using lv.torvovio.device;
 using lv.torvovio.server;
 using lv.torvovio.shared;
@@ -102,6 +107,49 @@ namespace lvtorvovio.tests
 			WaitUntil(() => Queued().Length == 0);
 			Assert.Equal("offline.png", Assert.Single(Files(camera)).Name);
 			Assert.False(File.Exists(item.Path));
+		}
+
+		[Fact]
+		public void WifiLostWhileARecordedPictureWaitsForItsKeyStopsTheQueueWithoutACrashAndItUploadsLater()
+		{
+			var device = InstantUploadOn(out var camera);
+			RecordedOffline(device);
+			string user;
+			lock (TestServer.Store)
+				user = TestServer.Store.Folders.Find(f => f.Hash == camera).Owner;
+			var crashes = new List<Exception>();
+			EventHandler<RaiseThrowableEventArgs> crashed = (s, e) => crashes.Add(e.Exception);
+			AndroidEnvironment.UnhandledExceptionRaiser += crashed;
+			try
+			{
+				// The key is given (the upload is then cancelled), then refused (the row goes to the queue's end).
+				foreach (var refused in new[] { false, true })
+				{
+					var giveBack = refused ? UploadTests.Refusing(user) : () => { };
+					Monitor.Enter(TestServer.Store);
+					try
+					{
+						device.Execute("network wifi");
+						WaitUntil(() => UploadFromDBService.UploadInProgress);
+						device.Execute("network mobile");
+					}
+					finally
+					{
+						Monitor.Exit(TestServer.Store);
+					}
+					WaitUntil(() => TestServer.Quiet(500));
+					giveBack();
+					Assert.Single(Queued());
+				}
+				device.Execute("network wifi");
+				WaitUntil(() => Queued().Length == 0);
+				Assert.Equal("offline.png", Assert.Single(Files(camera)).Name);
+				Assert.Empty(crashes);
+			}
+			finally
+			{
+				AndroidEnvironment.UnhandledExceptionRaiser -= crashed;
+			}
 		}
 
 		[Fact]

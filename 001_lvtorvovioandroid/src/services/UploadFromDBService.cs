@@ -67,10 +67,16 @@ namespace lv.torvovio.android.services
 					while (db.Count<lv.torvovio.shared.models.AutoUploadItem>() > 0)
 					{
 						cts.Token.ThrowIfCancellationRequested();
-						UploadItem().Wait();
+						UploadItem().GetAwaiter().GetResult();
 					}
 				}
 				catch (OperationCanceledException) { }
+				finally
+				{
+					// The drain disposes the database on its own thread, since a stop can come
+					// while it is still using it.
+					db.Dispose();
+				}
 			}
 		}
 
@@ -79,9 +85,11 @@ namespace lv.torvovio.android.services
 			base.OnDestroy();
 
 			// Cancelling stops the drain loop at its next check and is passed into the upload, and
-			// the flag is cleared so a later start can run again.
+			// the flag is cleared so a later start can run again. A drain that ran disposes the
+			// database itself when it ends.
 			cts.Cancel();
-			db.Dispose();
+			if (!uploadInProgress)
+				db.Dispose();
 
 			uploadInProgress = false;
 		}
