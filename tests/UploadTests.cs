@@ -49,7 +49,7 @@ namespace lvtorvovio.tests
 		}
 
 		// Takes the account's sessions away (the server refuses its uploads) and gives them back.
-		static Action Refusing(string user)
+		internal static Action Refusing(string user)
 		{
 			var s = TestServer.Store;
 			lock (s)
@@ -173,6 +173,8 @@ namespace lvtorvovio.tests
 				Open(device, "three.txt", "imageViewItemMenu");
 				device.Execute("tap cancelUpload");
 				Until(() => !Phone.Screen().Contains("\"three.txt\""));
+				device.Execute("menu action_currentDownloads");
+				device.Execute("back");
 				device.Execute("tap notification 0 Cancel");
 			}
 			finally
@@ -234,7 +236,7 @@ namespace lvtorvovio.tests
 			device.Execute("tap notification 0");
 			TestPhone.Until("\"/Docs/done.txt\"");
 			device.Execute("tap fragment_list_recyclerview 0");
-			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Any(i => i.Action == Intent.ActionView && i.Data.Path.EndsWith("/done.txt"))));
+			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Any(i => i.Action == Intent.ActionView && i.Data.Path.EndsWith("_done.txt"))));
 			device.Execute("back");
 			device.Execute("menu action_currentDownloads");
 			TestPhone.Until("\"/Docs/done.txt\"");
@@ -252,6 +254,27 @@ namespace lvtorvovio.tests
 			device.Execute("menu action_currentDownloads");
 			var screen = TestPhone.Until("\"/new.txt\"");
 			Assert.DoesNotContain("old.txt", screen);
+		}
+
+		[Fact]
+		public void RecentUploadsOfOneNameInTwoFoldersOpenEachItsOwnFile()
+		{
+			var device = InFolder(out string user);
+			Pick(device, OnPhone("same.txt", "in Docs"));
+			Until(() => Stored(user).ContainsKey("Docs/same.txt"));
+			device.Execute("back");
+			Pick(device, OnPhone("same.txt", "at the root"));
+			Until(() => Stored(user).ContainsKey("same.txt/same.txt") && Notes().StartsWith("Upload completed"));
+			device.Execute("menu action_currentDownloads");
+			TestPhone.Until("\"/Docs/same.txt\"");
+			string Opened(int row)
+			{
+				int sent = Phone.Outbox.Count;
+				device.Execute("tap fragment_list_recyclerview " + row);
+				Until(() => Phone.Outbox.Count > sent);
+				return File.ReadAllText(Phone.Outbox.Last().Data.Path);
+			}
+			Assert.Equal(new[] { "at the root", "in Docs" }, new[] { Opened(0), Opened(1) });
 		}
 
 		[Fact]

@@ -21,6 +21,9 @@ namespace lv.torvovio.android
 
 	public class RecentUploadsFragment : BaseListFragment
 	{
+		EventHandler<UploadingFile> fileEnqueuedHandler;
+		EventHandler<lv.torvovio.shared.File> fileUploadCanceledHandler;
+
 		public RecentUploadsFragment()
 		{
 		}
@@ -37,15 +40,23 @@ namespace lv.torvovio.android
 
 			// Enqueue events are added straight to the adapter, while cancel events are marshalled
 			// to the UI thread.
-			UploadService.FileEnqueued += (sender, e) =>
+			UploadService.FileEnqueued += fileEnqueuedHandler = (sender, e) =>
 			{
 				adapter.Add(e);
 			};
 
-			UploadService.FileUploadCanceled += (sender, e) =>
+			UploadService.FileUploadCanceled += fileUploadCanceledHandler = (sender, e) =>
 			{
 				Activity.RunOnUiThread(() => RemoveFromList(e));
 			};
+		}
+
+		public override void OnDestroy()
+		{
+			base.OnDestroy();
+
+			UploadService.FileEnqueued -= fileEnqueuedHandler;
+			UploadService.FileUploadCanceled -= fileUploadCanceledHandler;
 		}
 
 		void ItemMenuClicked(int position, View view)
@@ -158,9 +169,9 @@ namespace lv.torvovio.android
 				return;
 			}
 
-			// Files are cached under their bare name in the external cache, so two files with the
-			// same name share one cache entry.
-			var cache = new Java.IO.File(Activity.ExternalCacheDir, item.Name);
+			// Files are cached in the external cache under their hash and name, so two files with
+			// the same name in different folders keep their own copies.
+			var cache = new Java.IO.File(Activity.ExternalCacheDir, item.Hash + "_" + item.Name);
 			cache.DeleteOnExit();
 
 			if (cache.Exists())
