@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.Content;
 using Android.Host;
 using lv.torvovio.android;
@@ -114,6 +115,31 @@ namespace lvtorvovio.tests
 			Until(() => RemoteFile("x.txt", Remote("New", docs.Hash).Hash) != null, "file of the new subfolder uploaded into it");
 			Directory.Delete(Sd("Docs/Sub"), true);
 			Until(() => !Rows<SyncFolder>(f => f.Path).Contains(Sd("Docs/Sub")), "deleted subfolder no longer synced");
+		}
+
+		[Fact]
+		public void AFileOfAWatchedFolderCancelledWhileAnotherWaitsLeavesTheOtherRecordedAsSynced()
+		{
+			var device = SyncedDocs(out var docs);
+			device.Execute("tap nav_remoteFiles");
+			TestPhone.Until("\"Docs\"");
+			device.Execute("tap fragment_list_recyclerview " + Row("Docs").Substring(1, Row("Docs").IndexOf('\n') - 1));
+			TestPhone.Until("\"a.txt\"");
+			Monitor.Enter(TestServer.Store);
+			try
+			{
+				File.WriteAllText(Sd("Docs/n.txt"), "n\n");
+				TestPhone.Until("\"n.txt\"");
+				File.WriteAllText(Sd("Docs/m.txt"), "m\n");
+				RowMenu(device, "m.txt", "cancelUpload");
+			}
+			finally
+			{
+				Monitor.Exit(TestServer.Store);
+			}
+			Until(() => RemoteFile("n.txt", docs.Hash) != null && !UploadService.UploadInProgress, "the other uploaded");
+			Assert.Contains(Sd("Docs/n.txt"), Rows<SyncFile>(f => f.Path));
+			Assert.Null(RemoteFile("m.txt", docs.Hash));
 		}
 
 		[Fact]

@@ -108,9 +108,10 @@ namespace lv.torvovio.android
                 return StartCommandResult.Sticky;
             }
 
-            // This is read on every start command, so the value from the latest intent decides
-            // whether each later successful upload is also saved as a SyncFile.
-            syncUpload = intent.GetBooleanExtra(IntentExtraSyncUpload, false);
+            // This is read on every start command that enqueues files, so the value from the latest
+            // of them decides whether each later successful upload is also saved as a SyncFile.
+            if (intent.Action == IntentActionUpload || intent.Action == IntentActionUploadFolder || intent.Action == IntentActionUploadMultiple)
+                syncUpload = intent.GetBooleanExtra(IntentExtraSyncUpload, false);
 
             // A run that ended with failed uploads or a network timeout leaves the service running
             // with its task finished, so what comes next gets a new task and notification builder.
@@ -174,6 +175,7 @@ namespace lv.torvovio.android
                     uploadQueue = failedUploads;
                     failedUploads = new UploadQueue();
                     currentUpload = null;
+                    recentlyUploaded.Clear();
                     uploadFilesTask = new Task<Task>(UploadFilesWrapper);
 
                     foreach (QueueItem item in uploadQueue)
@@ -309,6 +311,10 @@ namespace lv.torvovio.android
                     {
                         status = UploadStatus.TimedOutWaitingForNetwork;
                     }
+                    else
+                    {
+                        status = UploadStatus.NetworkLost;
+                    }
                 }
             }
             while (status == UploadStatus.NetworkLost);
@@ -350,7 +356,8 @@ namespace lv.torvovio.android
 
                     if (currentUpload.Item.NeedsInfo)
                     {
-                        Task.Run(async () => await currentUpload.Item.CompleteFileInfoAsync(PrefHelper.PHPSessionId));
+                        UploadingFile uploaded = currentUpload.Item;
+                        Task.Run(async () => await uploaded.CompleteFileInfoAsync(PrefHelper.PHPSessionId));
                     }
 
                     currentUpload = null;
@@ -586,6 +593,7 @@ namespace lv.torvovio.android
                 filename = file.Name;
                 size = file.Length();
             }
+            cursor?.Close();
 
             if (size == null)
             {
