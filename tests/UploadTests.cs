@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Android.Content;
 using Android.Host;
+using lv.torvovio.android;
 using lv.torvovio.device;
 using lv.torvovio.server;
 using lv.torvovio.shared.DB;
@@ -203,6 +204,32 @@ namespace lvtorvovio.tests
 			giveBack();
 			device.Execute("tap notification 0 Retry");
 			Until(() => Stored(user).Keys.OrderBy(k => k).SequenceEqual(new[] { "Docs/first.txt", "Docs/second.txt" }));
+		}
+
+		[Fact]
+		public void AFailedUploadTappedWhileTheRestStillUploadIsTriedAgainInThatRun()
+		{
+			var device = InFolder(out string user);
+			var s = TestServer.Store;
+			lock (s)
+				s.Files.Add(new RemoteFile { Hash = Store.NewId(), Name = "huge", Folder = s.Accounts.Find(a => a.Name == user).RootHash, Size = s.QuotaMb * 1048576L - 50 });
+			var tapped = new ManualResetEventSlim();
+			EventHandler<lv.torvovio.shared.UploadingFile> waitForTap = (sender, file) => tapped.Wait(10000);
+			UploadService.FileUploadError += waitForTap;
+			try
+			{
+				Pick(device, OnPhone("big.txt", new string('x', 100)), OnPhone("b.txt"), OnPhone("c.txt"));
+				TestPhone.Until("Upload failed");
+				Open(device, "big.txt");
+			}
+			finally
+			{
+				tapped.Set();
+				UploadService.FileUploadError -= waitForTap;
+			}
+			Until(() => Notes().StartsWith("Upload completed: 2/3 files") && Phone.Screen().Contains("Upload failed"));
+			lock (s)
+				Assert.Equal(new[] { "b.txt", "c.txt", "huge" }, s.Files.Where(f => f.Folder != null && s.Folders.Find(d => d.Hash == f.Folder).Owner == user).Select(f => f.Name).OrderBy(n => n));
 		}
 
 		[Fact]

@@ -169,6 +169,18 @@ namespace lv.torvovio.android
                     CancelUpload(filename, folderHash);
                     return StartCommandResult.Sticky;
                 case IntentActionRetryFailedUploads:
+                    // A run still going puts the failed items back in front of its own queue.
+                    if (uploadInProgress)
+                    {
+                        foreach (QueueItem item in failedUploads)
+                        {
+                            uploadQueue.AddInFront(item);
+                            FileUploadRestart?.Invoke(this, item.Item);
+                        }
+                        failedUploads = new UploadQueue();
+                        return StartCommandResult.Sticky;
+                    }
+
                     // Retrying swaps the failed queue in as the main queue and gives failures a
                     // fresh queue. The task has to be rebuilt because the finished one cannot be
                     // started again.
