@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Android.Content;
 using Android.Host;
+using lv.torvovio.android;
 using lv.torvovio.device;
 using lv.torvovio.server;
 using lv.torvovio.shared.DB;
@@ -49,7 +50,7 @@ namespace lvtorvovio.tests
 		}
 
 		// Takes the account's sessions away (the server refuses its uploads) and gives them back.
-		static Action Refusing(string user)
+		internal static Action Refusing(string user)
 		{
 			var s = TestServer.Store;
 			lock (s)
@@ -177,6 +178,8 @@ namespace lvtorvovio.tests
 				Open(device, "three.txt", "imageViewItemMenu");
 				device.Execute("tap cancelUpload");
 				Until(() => !Phone.Screen().Contains("\"three.txt\""));
+				device.Execute("menu action_currentDownloads");
+				device.Execute("back");
 				device.Execute("tap notification 0 Cancel");
 			}
 			finally
@@ -205,6 +208,32 @@ namespace lvtorvovio.tests
 			giveBack();
 			device.Execute("tap notification 0 Retry");
 			Until(() => Stored(user).Keys.OrderBy(k => k).SequenceEqual(new[] { "Docs/first.txt", "Docs/second.txt" }));
+		}
+
+		[Fact]
+		public void AFailedUploadTappedWhileTheRestStillUploadIsTriedAgainInThatRun()
+		{
+			var device = InFolder(out string user);
+			var s = TestServer.Store;
+			lock (s)
+				s.Files.Add(new RemoteFile { Hash = Store.NewId(), Name = "huge", Folder = s.Accounts.Find(a => a.Name == user).RootHash, Size = s.QuotaMb * 1048576L - 50 });
+			var tapped = new ManualResetEventSlim();
+			EventHandler<lv.torvovio.shared.UploadingFile> waitForTap = (sender, file) => tapped.Wait(10000);
+			UploadService.FileUploadError += waitForTap;
+			try
+			{
+				Pick(device, OnPhone("big.txt", new string('x', 100)), OnPhone("b.txt"), OnPhone("c.txt"));
+				TestPhone.Until("Upload failed");
+				Open(device, "big.txt");
+			}
+			finally
+			{
+				tapped.Set();
+				UploadService.FileUploadError -= waitForTap;
+			}
+			Until(() => Notes().StartsWith("Upload completed: 2/3 files") && Phone.Screen().Contains("Upload failed"));
+			lock (s)
+				Assert.Equal(new[] { "b.txt", "c.txt", "huge" }, s.Files.Where(f => f.Folder != null && s.Folders.Find(d => d.Hash == f.Folder).Owner == user).Select(f => f.Name).OrderBy(n => n));
 		}
 
 		[Fact]
@@ -238,7 +267,7 @@ namespace lvtorvovio.tests
 			device.Execute("tap notification 0");
 			TestPhone.Until("\"/Docs/done.txt\"");
 			device.Execute("tap fragment_list_recyclerview 0");
-			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Any(i => i.Action == Intent.ActionView && i.Data.Path.EndsWith("/done.txt"))));
+			Assert.True(UiThread.WaitUntil(() => Phone.Outbox.Any(i => i.Action == Intent.ActionView && i.Data.Path.EndsWith("_done.txt"))));
 			device.Execute("back");
 			device.Execute("menu action_currentDownloads");
 			TestPhone.Until("\"/Docs/done.txt\"");
@@ -256,6 +285,27 @@ namespace lvtorvovio.tests
 			device.Execute("menu action_currentDownloads");
 			var screen = TestPhone.Until("\"/new.txt\"");
 			Assert.DoesNotContain("old.txt", screen);
+		}
+
+		[Fact]
+		public void RecentUploadsOfOneNameInTwoFoldersOpenEachItsOwnFile()
+		{
+			var device = InFolder(out string user);
+			Pick(device, OnPhone("same.txt", "in Docs"));
+			Until(() => Stored(user).ContainsKey("Docs/same.txt"));
+			device.Execute("back");
+			Pick(device, OnPhone("same.txt", "at the root"));
+			Until(() => Stored(user).ContainsKey("same.txt/same.txt") && Notes().StartsWith("Upload completed"));
+			device.Execute("menu action_currentDownloads");
+			TestPhone.Until("\"/Docs/same.txt\"");
+			string Opened(int row)
+			{
+				int sent = Phone.Outbox.Count;
+				device.Execute("tap fragment_list_recyclerview " + row);
+				Until(() => Phone.Outbox.Count > sent);
+				return File.ReadAllText(Phone.Outbox.Last().Data.Path);
+			}
+			Assert.Equal(new[] { "at the root", "in Docs" }, new[] { Opened(0), Opened(1) });
 		}
 
 		[Fact]

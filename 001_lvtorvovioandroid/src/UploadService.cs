@@ -108,9 +108,10 @@ namespace lv.torvovio.android
                 return StartCommandResult.Sticky;
             }
 
-            // This is read on every start command, so the value from the latest intent decides
-            // whether each later successful upload is also saved as a SyncFile.
-            syncUpload = intent.GetBooleanExtra(IntentExtraSyncUpload, false);
+            // This is read on every start command that enqueues files, so the value from the latest
+            // of them decides whether each later successful upload is also saved as a SyncFile.
+            if (intent.Action == IntentActionUpload || intent.Action == IntentActionUploadFolder || intent.Action == IntentActionUploadMultiple)
+                syncUpload = intent.GetBooleanExtra(IntentExtraSyncUpload, false);
 
             // A run that ended with failed uploads or a network timeout leaves the service running
             // with its task finished, so what comes next gets a new task and notification builder.
@@ -168,12 +169,25 @@ namespace lv.torvovio.android
                     CancelUpload(filename, folderHash);
                     return StartCommandResult.Sticky;
                 case IntentActionRetryFailedUploads:
+                    // A run still going puts the failed items back in front of its own queue.
+                    if (uploadInProgress)
+                    {
+                        foreach (QueueItem item in failedUploads)
+                        {
+                            uploadQueue.AddInFront(item);
+                            FileUploadRestart?.Invoke(this, item.Item);
+                        }
+                        failedUploads = new UploadQueue();
+                        return StartCommandResult.Sticky;
+                    }
+
                     // Retrying swaps the failed queue in as the main queue and gives failures a
                     // fresh queue. The task has to be rebuilt because the finished one cannot be
                     // started again.
                     uploadQueue = failedUploads;
                     failedUploads = new UploadQueue();
                     currentUpload = null;
+                    recentlyUploaded.Clear();
                     uploadFilesTask = new Task<Task>(UploadFilesWrapper);
 
                     foreach (QueueItem item in uploadQueue)
@@ -309,6 +323,10 @@ namespace lv.torvovio.android
                     {
                         status = UploadStatus.TimedOutWaitingForNetwork;
                     }
+                    else
+                    {
+                        status = UploadStatus.NetworkLost;
+                    }
                 }
             }
             while (status == UploadStatus.NetworkLost);
@@ -350,7 +368,8 @@ namespace lv.torvovio.android
 
                     if (currentUpload.Item.NeedsInfo)
                     {
-                        Task.Run(async () => await currentUpload.Item.CompleteFileInfoAsync(PrefHelper.PHPSessionId));
+                        UploadingFile uploaded = currentUpload.Item;
+                        Task.Run(async () => await uploaded.CompleteFileInfoAsync(PrefHelper.PHPSessionId));
                     }
 
                     currentUpload = null;
@@ -586,6 +605,7 @@ namespace lv.torvovio.android
                 filename = file.Name;
                 size = file.Length();
             }
+            cursor?.Close();
 
             if (size == null)
             {
