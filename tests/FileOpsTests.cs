@@ -99,11 +99,17 @@ namespace lvtorvovio.tests
 			Refresh(device, "pic.png");
 			var view = Sent(device, $"tap fragment_list_recyclerview {Row("pic.png")}");
 			Assert.Equal((Intent.ActionView, "image/png"), (view.Action, view.Type));
-			Assert.Equal(Path.Combine(Application.Context.ExternalCacheDir.AbsolutePath, "pic.png"), view.Data.Path);
+			Assert.Equal(Path.Combine(Application.Context.ExternalCacheDir.AbsolutePath, hash + "_pic.png"), view.Data.Path);
 			Assert.Equal(Png, File.ReadAllBytes(view.Data.Path));
 			lock (TestServer.Store)
 				TestServer.Store.DeleteFile(TestServer.Store.Files.Find(f => f.Hash == hash));
 			Assert.Equal(view.Data.Path, Sent(device, $"tap fragment_list_recyclerview {Row("pic.png")}").Data.Path);
+			// A file of the same name in another folder opens its own copy.
+			Upload(NewFolder(user, "Other"), "pic.png", new byte[] { 7 });
+			Refresh(device, "Other");
+			device.Execute($"tap fragment_list_recyclerview {Row("Other")}");
+			Listed("pic.png");
+			Assert.Equal(new byte[] { 7 }, File.ReadAllBytes(Sent(device, $"tap fragment_list_recyclerview {Row("pic.png")}").Data.Path));
 		}
 
 		[Fact]

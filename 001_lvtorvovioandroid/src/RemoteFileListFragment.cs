@@ -353,8 +353,8 @@ namespace lv.torvovio.android
                 }
                 else
                 {
-                    // file is now trying to download to cache, then open
-                    Java.IO.File toOpen = FileInDirectory(Activity.ExternalCacheDir, item.Name);
+                    // file is now trying to download to cache under its hash and name, then open
+                    Java.IO.File toOpen = FileInDirectory(Activity.ExternalCacheDir, item.Hash + "_" + item.Name);
 
                     // A null result means the name would resolve outside the cache directory, so
                     // nothing is opened.
