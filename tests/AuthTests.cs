@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Android.Host;
 using lv.torvovio.android;
 using lv.torvovio.device;
@@ -131,7 +130,7 @@ namespace lvtorvovio.tests
 			TestPhone.Until("firstLoginButton");
 			// The closed main screen is no longer held by the upload service's static events.
 			Assert.DoesNotContain(main, new[] { "UploadStarted", "UploadEnded", "FileUploaded", "FileNotFound" }
-				.SelectMany(e => ((Delegate)typeof(UploadService).GetField(e, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.GetInvocationList() ?? new Delegate[0]).Select(d => d.Target));
+				.SelectMany(e => TestPhone.Handlers(typeof(UploadService), e)).Select(d => d.Target));
 			Assert.Equal("", PrefHelper.Password);
 			Assert.Empty(Directory.GetFiles(Phone.DataDir, "*.db3", SearchOption.AllDirectories));
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
@@ -76,7 +75,7 @@ namespace lvtorvovio.tests
 
 		// How many handlers the services' static events that a folder's list subscribes to hold.
 		static int[] Handlers() => new[] { (typeof(FolderSyncService), "FolderCreated"), (typeof(UploadService), "FileEnqueued"), (typeof(UploadService), "SyncFolderCreated") }
-			.Select(e => ((Delegate)e.Item1.GetField(e.Item2, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList().Length ?? 0).ToArray();
+			.Select(e => TestPhone.Handlers(e.Item1, e.Item2).Length).ToArray();
 
 		[Fact]
 		public void StartShowsTheRootFolderAndClearsTheDayOldCacheAndUploads()

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using Android.Content.PM;
 using Android.Host;
 using lv.torvovio.android;
@@ -152,8 +151,7 @@ namespace lvtorvovio.tests
 			Assert.Equal("", PrefHelper.Password);
 		}
 
-		static int Handlers(Type type, string name) =>
-			((Delegate)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList().Length ?? 0;
+		static int Handlers(Type type, string name) => TestPhone.Handlers(type, name).Length;
 
 		[Fact]
 		public void AnInterruptedPermissionRequestIsADenialAndLeftSettingsLeaveNoHandlers()

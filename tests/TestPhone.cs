@@ -24,6 +24,10 @@ namespace lvtorvovio.tests
 			return new Device(Assembly.Load("lvtorvovio.android"), dataDir ?? NewDir()) { SettleMs = 0 };
 		}
 
+		/// <summary>The handlers a service's static event holds now.</summary>
+		public static Delegate[] Handlers(Type service, string name) =>
+			((Delegate)service.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList() ?? new Delegate[0];
+
 		public static string NewDir() => Path.Combine(Path.GetTempPath(), "lvtorvovio-device-" + Guid.NewGuid().ToString("N"));
 
 		/// <summary>Runs the app's UI thread until the screen shows the text; the screen then.</summary>
